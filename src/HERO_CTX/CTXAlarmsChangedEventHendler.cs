@@ -1,0 +1,4 @@
+namespace HERO_CTX
+{
+    public delegate void CTXAlarmsChangedEventHendler(object sender,CTXAlarmsChangedEventArgs e);
+}

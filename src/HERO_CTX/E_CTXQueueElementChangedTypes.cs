@@ -1,0 +1,11 @@
+namespace HERO_CTX
+{
+    public enum E_CTXQueueElementChangedTypes
+    {
+        Generic,
+        Added,
+        Modified,
+        Removed,
+
+    }
+}
