@@ -11,6 +11,7 @@
 using System;
 using HERO_VirtualDrv;
 using HERO_Utilities;
+using Statics = HERO_Utilities.Statics;
 using System.Windows.Forms;
 using System.Net.Sockets;
 
@@ -943,7 +944,7 @@ namespace HERO_CTX
         {
             // Without polling, this reads the status first, ignoring whether that read worked, and
             // CurrentCansToMix then queries the board. With polling, both values come from the
-            // last tick. Readiness requires Ready status, zero cans to mix and a clear ShaftDirty
+            // last tick. Readiness requires StandBy status, zero cans to mix and a clear ShaftDirty
             // flag, so a failed can count of -1 also reports not ready.
             try
             {
@@ -952,7 +953,7 @@ namespace HERO_CTX
                 {
                     this.RefreshStatus(false);
                 }
-                if ((this._Status.Status == E_CTXCurrentStatus.Ready)
+                if ((this._Status.Status == E_CTXStatus.StandBy)
                  && (this.CurrentCansToMix == 0))
                 {
                     vRes = !this._Status.GetStatusFlag(E_CTXStatusWordFlags.ShaftDirty);

@@ -9,6 +9,7 @@ using MIO = System.Runtime.CompilerServices.MethodImplOptions;
 
 using HU = HERO_Utilities;
 using HERO_Utilities;
+using Statics = HERO_Utilities.Statics;
 
 namespace HERO_CTX
 {

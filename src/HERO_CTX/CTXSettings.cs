@@ -714,6 +714,7 @@ namespace HERO_CTX
                 _FlagOptional1Description = pClone._FlagOptional1Description;
                 _FlagOptional2Description = pClone._FlagOptional2Description;
                 _FlagOptional3Description = pClone._FlagOptional3Description;
+                _AutomaticWashingEnable = pClone._AutomaticWashingEnable;
 
                 bBack = true;
             }

@@ -372,7 +372,7 @@ namespace HERO_CTX
                 }
 
                 utSBCDOpt1.Number = vSettings.BCDOptional1;
-                utSBCDOpt2.Number = vSettings.BCDOptional1;
+                utSBCDOpt2.Number = vSettings.BCDOptional2;
                 utSUINTOpt1.Number = vSettings.UINTOptional1;
                 utSUINTOpt2.Number = vSettings.UINTOptional2;
                 checkSFLAGOpt1.Checked = vSettings.FlagOptional1;
@@ -421,7 +421,7 @@ namespace HERO_CTX
                 vSettings.BaudRate = int.Parse(cboBaudRate.Text);
                 vSettings.HostType = (E_CTXHostType)(cboHostType.SelectedIndex);
                 vSettings.BCDOptional1 = (int)(utSBCDOpt1.Number);
-                vSettings.BCDOptional1 = (int)(utSBCDOpt2.Number);
+                vSettings.BCDOptional2 = (int)(utSBCDOpt2.Number);
                 vSettings.UINTOptional1 = (int)(utSUINTOpt1.Number);
                 vSettings.UINTOptional2 = (int)(utSUINTOpt2.Number);
                 vSettings.FlagOptional1 = checkSFLAGOpt1.Checked;

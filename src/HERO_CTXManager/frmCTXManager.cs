@@ -1451,11 +1451,11 @@ namespace HERO_CTXManager
                     lblStatus.Text = CTXTranslations.GetString(_Drv.CTXDriver.Status.Status.ToString());
 
                     //  Flags
-                    checkCanSensor.Checked = status.Flag[(int)E_CTXStatusWordFlags.CanSensorOn];
-                    checkShaftAgitation.Checked = status.Flag[(int)E_CTXStatusWordFlags.ShaftInAgitationPosition];
-                    checkShaftDown.Checked = status.Flag[(int)E_CTXStatusWordFlags.ShaftDown];
-                    checkShaftUp.Checked = status.Flag[(int)E_CTXStatusWordFlags.ShaftUp];
-                    checkShaftWash.Checked = status.Flag[(int)E_CTXStatusWordFlags.ShaftInWashPosition];
+                    checkCanSensor.Checked = status.Flag[(int)E_CTXStatusWordFlags.CanSensor];
+                    checkShaftAgitation.Checked = status.Flag[(int)E_CTXStatusWordFlags.ShaftAgitationPosition];
+                    checkShaftDown.Checked = status.Flag[(int)E_CTXStatusWordFlags.ShaftDownPosition];
+                    checkShaftUp.Checked = status.Flag[(int)E_CTXStatusWordFlags.ShaftUpPosition];
+                    checkShaftWash.Checked = status.Flag[(int)E_CTXStatusWordFlags.ShaftWashPosition];
                     checkWashRequired.Checked = _Drv.WashRequired;
                     checkDoorClosed.Checked = status.Flag[(int)E_CTXStatusWordFlags.DoorClosed];
 

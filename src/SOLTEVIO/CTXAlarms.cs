@@ -7,12 +7,12 @@
  * of the two raises its own event so that an owner such as the manager can pass it on.
  */
 using System;
-using SOLTEVIOTranslations;
-using ALNONOR_Utilities;
-using ALNONOR_Translater;
+using HERO_CTXTranslations;
+using HERO_Utilities;
+using HERO_Translater;
 using System.Media;
 
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     public class CTXAlarms
     {

@@ -1,8 +1,8 @@
 using System;
-using VelvoVex;
-using SelbeBex.Statics;
+using HERO_VirtualDrv;
+using HERO_Utilities.Statics;
 
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     public class CTXGetCommandsWordResult : OmronReadWriteFlagAndWordBase
     {

@@ -1,7 +1,7 @@
 using System;
-using VelvoVex;
+using HERO_VirtualDrv;
 
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     public class CTXGetCurrentFormulaResult : OmronBaseReadableArea, ICloneable
     {

@@ -1,9 +1,9 @@
 using System;
-using VelvoVex;
-using DrareLix;
-using SelbeBex.Statics;
+using HERO_VirtualDrv;
+using HERO_Utilities;
+using HERO_Utilities.Statics;
 
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     public class CTXGetManualCommandsSettingsResult : OmronBaseReadableArea
     {

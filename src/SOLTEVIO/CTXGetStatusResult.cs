@@ -1,9 +1,9 @@
 using System;
 using System.Collections.Generic;
-using VelvoVex;
-using SelbeBex.Statics;
+using HERO_VirtualDrv;
+using HERO_Utilities.Statics;
 
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     public class CTXGetStatusResult : OmronReadableFlagAndWordBase, ICloneable
     {

@@ -9,9 +9,9 @@
  */
 using System;
 using System.Collections.Generic;
-using ALNONOR_VirtualDrv;
+using HERO_VirtualDrv;
 
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     /// <summary>
     /// Class that manage the CTX object and exports 
@@ -74,6 +74,8 @@ namespace SOLTEVIO
                     new EventHandler(_Drv_CommunicationError);
                 _Drv.CommunicationRestored +=
                     new EventHandler(CTXManager_CommunicationRestored);
+                _Drv.SlaveConnectionChanged +=
+                    new SlaveConnectionChangedEventHandler(_Drv_SlaveConnectionChanged);
                 // The queue handlers do more than re-raise: Added may send a job, Modified resyncs
                 // the can count or dequeues, and Removed sets up the wash.
                 _Queue.ElementAdded +=
@@ -211,7 +213,7 @@ namespace SOLTEVIO
                     if (xAgitationProgramIndex >= 0
                         && xAgitationProgramIndex < _ProgramList.Count)
                     {
-                        ALNONOR_VirtualDrv.OmronCmdResult xOmronResult;
+                        HERO_VirtualDrv.OmronCmdResult xOmronResult;
                         // The program's formula is cloned so that overwriting the can count does
                         // not change the shared entry in _ProgramList.
                         CTXWriteCurrentFormulaArgs xCurrentFormula
@@ -222,7 +224,7 @@ namespace SOLTEVIO
                             = _Queue.CurrentQueueElement.CansToMix;
 
                         xOmronResult = _Drv.WriteCurrentFormula(xCurrentFormula);
-                        xResult = xOmronResult.eResult == ALNONOR_VirtualDrv.E_MessageResult.Ok; 
+                        xResult = xOmronResult.eResult == HERO_VirtualDrv.E_MessageResult.Ok; 
                         // Recorded for both outcomes, so a failed send leaves the job unsent. The
                         // next refresh or addition then retries it through
                         // IsReadyForNewCurrentFormula.
@@ -298,7 +300,7 @@ namespace SOLTEVIO
         {
             try
             {
-                SOLTEVIO.CTXWriteCurrentCansToMixArgs arguments
+                HERO_CTX.CTXWriteCurrentCansToMixArgs arguments
                     = new CTXWriteCurrentCansToMixArgs();
 
                 arguments.CansToMix = pValue;

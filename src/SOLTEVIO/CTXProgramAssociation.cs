@@ -1,10 +1,10 @@
 using System;
-using SelbeBex.Statics;
+using HERO_Utilities.Statics;
 using System.Collections.Generic;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     public class CTXProgramAssociation : IComparable<CTXProgramAssociation> 
     {

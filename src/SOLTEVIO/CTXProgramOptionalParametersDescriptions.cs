@@ -2,7 +2,7 @@
  * Holds the display labels for the optional BCD and UINT program parameters. Each label falls back
  * to a fixed default text whenever it is empty.
  */
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     public class CTXProgramOptionalParametersDescriptions 
     {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using HERO_VirtualDrv;
 using HERO_Utilities;
 
-namespace SOLTEVIO
+namespace HERO_CTX
 {
     public class CTXGetSettingsResult:OmronBaseReadableArea
     {
@@ -720,6 +720,9 @@ namespace SOLTEVIO
                 this.UINTOpt2 = pGet.UINTOpt2;
                 this.BCDOpt1 = pGet.BCDOpt1;
                 this.BCDOpt2 = pGet.BCDOpt2;
+                this.WashInactivityTimeSec = pGet.WashInactivityTimeSec;
+                this.WashInactivityEnabled = pGet.WashInactivityEnabled;
+                this.CheckForRightCanOffset = pGet.CheckForRightCanOffset;
             }
             catch (Exception e)
             {
