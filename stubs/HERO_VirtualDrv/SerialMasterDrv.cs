@@ -3,6 +3,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.IO.Ports;
+using System.Runtime.InteropServices;
 using System.Text;
 
 namespace HERO_VirtualDrv
@@ -96,8 +97,8 @@ namespace HERO_VirtualDrv
             {
                 CloseConnection();
                 _SP.PortName = PortName;
-                _SP.Open();
-                _SP.DiscardInBuffer();
+                try { _SP.Open(); }
+                catch (IOException) { if (IsWindows) throw; _Fd = OpenWithoutModemLines(PortName, _SP); }
                 if (ProbeSlave()) return true;
             }
             catch { }
@@ -107,14 +108,57 @@ namespace HERO_VirtualDrv
 
         public virtual void CloseConnection()
         {
-            try { if (_SP.IsOpen) _SP.Close(); }
+            try
+            {
+                if (_SP.IsOpen) _SP.Close();
+                if (_Fd >= 0) close_serial(_Fd);
+                _Fd = -1;
+            }
             finally { SetSlaveConnected(false); }
         }
 
         // Asks the slave for something harmless: true when it answers.
         protected virtual bool ProbeSlave() { return true; }
 
-        protected bool SerialIsOpen { get { return _SP.IsOpen; } }
+        protected bool SerialIsOpen { get { return _SP.IsOpen || _Fd >= 0; } }
+
+        // Mono's SerialPort sets DTR and RTS on opening, which a device without modem lines (a pty, as made by socat)
+        // refuses; such a device is opened through Mono's own serial helper without touching those lines.
+        private int _Fd = -1;
+        [DllImport("MonoPosixHelper", SetLastError = true)] static extern int open_serial(string pPortName);
+        [DllImport("MonoPosixHelper", SetLastError = true)] static extern bool set_attributes(int pFd, int pBaudRate, Parity pParity, int pDataBits, StopBits pStopBits, Handshake pHandshake);
+        [DllImport("MonoPosixHelper", SetLastError = true)] static extern bool poll_serial(int pFd, out int pError, int pTimeout);
+        [DllImport("MonoPosixHelper", SetLastError = true)] static extern int read_serial(int pFd, byte[] pBuffer, int pOffset, int pCount);
+        [DllImport("MonoPosixHelper", SetLastError = true)] static extern int write_serial(int pFd, byte[] pBuffer, int pOffset, int pCount, int pTimeout);
+        [DllImport("MonoPosixHelper", SetLastError = true)] static extern int close_serial(int pFd);
+
+        private static int OpenWithoutModemLines(string pName, SerialPort pSP)
+        {
+            int fd = open_serial(pName);
+            if (fd < 0) throw new IOException("Cannot open " + pName);
+            if (!set_attributes(fd, pSP.BaudRate, pSP.Parity, pSP.DataBits, pSP.StopBits, Handshake.None))
+            {
+                close_serial(fd);
+                throw new IOException("Cannot set up " + pName);
+            }
+            return fd;
+        }
+
+        // One byte, or -1 when none comes within pTimeout ms.
+        private int ReadByte(int pTimeout)
+        {
+            if (_Fd < 0)
+            {
+                _SP.ReadTimeout = pTimeout;
+                try { return _SP.ReadByte(); }
+                catch (TimeoutException) { return -1; }
+            }
+            int err;
+            byte[] b = new byte[1];
+            if (!poll_serial(_Fd, out err, pTimeout)) { if (err != 0) throw new IOException("poll failed"); return -1; }
+            if (read_serial(_Fd, b, 0, 1) != 1) throw new IOException("read failed");
+            return b[0];
+        }
 
         protected void SetSlaveConnected(bool pConnected)
         {
@@ -126,22 +170,19 @@ namespace HERO_VirtualDrv
         // Sends an ASCII frame and returns the answer up to and including pEnd, or null when none comes in time.
         protected string SerialExchange(string pFrame, char pEnd)
         {
-            _SP.DiscardInBuffer();
+            while (ReadByte(0) >= 0) { }
             byte[] b = Encoding.ASCII.GetBytes(pFrame);
-            _SP.Write(b, 0, b.Length);
+            if (_Fd < 0) _SP.Write(b, 0, b.Length);
+            else if (write_serial(_Fd, b, 0, b.Length, AnswerTimeoutMs) < 0) throw new IOException("write failed");
             StringBuilder sb = new StringBuilder();
-            _SP.ReadTimeout = AnswerTimeoutMs;
-            try
+            int c = ReadByte(AnswerTimeoutMs);
+            while (c >= 0)
             {
-                while (true)
-                {
-                    char c = (char)_SP.ReadByte();
-                    sb.Append(c);
-                    if (c == pEnd) return sb.ToString();
-                    _SP.ReadTimeout = InterCharMs;
-                }
+                sb.Append((char)c);
+                if (c == pEnd) return sb.ToString();
+                c = ReadByte(InterCharMs);
             }
-            catch (TimeoutException) { return null; }
+            return null;
         }
     }
 }
