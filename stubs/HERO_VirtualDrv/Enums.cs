@@ -3,8 +3,8 @@ namespace HERO_VirtualDrv
 {
     public enum E_MessageResult
     {
-        NotExecuted = 0,
-        OK = 1, Ok = OK, Done = OK, NoErrors = OK, MessageResultOK = OK,
+        // OK is the default: CTXDrv reads a command's outcome from the written object, which demo mode leaves untouched.
+        OK = 0, Ok = OK, Done = OK, NoErrors = OK, MessageResultOK = OK,
         NotConnected,
         NoAnswer,
         Nack,

@@ -11,6 +11,7 @@ namespace HERO_VirtualDrv
     {
         private UdpClient _Udp;
         private byte _SID;
+        private readonly object _LinkLock = new object();
 
         public E_OmronCommunicationPortType PortType { get; set; }
 
@@ -45,8 +46,11 @@ namespace HERO_VirtualDrv
 
         public override void CloseConnection()
         {
-            if (_Udp != null) { _Udp.Close(); _Udp = null; }
-            base.CloseConnection();
+            lock (_LinkLock)
+            {
+                if (_Udp != null) { _Udp.Close(); _Udp = null; }
+                base.CloseConnection();
+            }
         }
 
         protected override bool ProbeSlave()
@@ -88,7 +92,13 @@ namespace HERO_VirtualDrv
         }
 
         // Sends one FINS command and reads the answer's end code and words, counting it in MSGDiagnostic.
+        // One message at a time on the link: the polling timer and the caller's commands take turns.
         private OmronReadAreaResult Exchange(byte[] pCommand)
+        {
+            lock (_LinkLock) return ExchangeOnLink(pCommand);
+        }
+
+        private OmronReadAreaResult ExchangeOnLink(byte[] pCommand)
         {
             OmronReadAreaResult r = new OmronReadAreaResult();
             bool socket = PortType == E_OmronCommunicationPortType.Socket;
