@@ -87,7 +87,7 @@ namespace CTXPlcStandIn
         }
 
         // Executes a FINS command (MRC SRC ...) and returns the answer (MRC SRC MRES SRES data).
-        public byte[] Execute(byte[] c)
+        private byte[] Execute(byte[] c)
         {
             List<byte> a = new List<byte>();
             if (c.Length < 2) return new byte[] { 0, 0, 0x10, 0x02 };

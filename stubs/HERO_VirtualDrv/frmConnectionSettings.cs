@@ -61,7 +61,7 @@ namespace HERO_VirtualDrv
         {
             if (pText != null) pControl.Text = pText;
             pControl.Left = pX; pControl.Top = pY;
-            pControl.Width = pControl is Button ? 80 : 140;
+            pControl.Width = pControl is Button ? 80 : pControl is CheckBox ? 280 : 140;
             Controls.Add(pControl);
         }
 
