@@ -401,11 +401,12 @@ namespace HERO_CTX
         /// </summary>
         private Boolean OpenConnection(int pPort, Boolean pDemoMode)
         {
-            // The port number is set before opening. An exception while opening or validating is
+            // The link is switched to serial and the port number set before opening. An exception while opening or validating is
             // swallowed, and the method returns false.
             Boolean vRes = false;
             try
             {
+                _Drv.SPDrv.PortType = E_OmronCommunicationPortType.Serial;
                 _Drv.SPDrv.PortNumber = pPort;
                 try
                 {
