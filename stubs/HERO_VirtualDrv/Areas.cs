@@ -7,6 +7,7 @@ namespace HERO_VirtualDrv
     {
         public E_MessageResult eResult { get; set; }
         public bool InDemoMode { get; set; }
+        [System.Xml.Serialization.XmlIgnore]
         public Exception RunTimeException { get; set; }
     }
 
