@@ -1,5 +1,5 @@
 /*
- * The CTX texts: a TranslaterDrv loaded with CTXTranslations.txt, copied beside the HERO_CTX assembly.
+ * The CTX texts: a TranslaterDrv loaded with CTXTranslations.txt, copied beside the HERO_CTX assembly at build.
  */
 using System;
 using System.IO;
@@ -20,7 +20,8 @@ namespace HERO_CTXTranslations
             {
                 if (_Translater == null)
                 {
-                    string vFolder = Path.GetDirectoryName(typeof(CTXTranslations).Assembly.Location);
+                    // CodeBase: the assembly's own folder, also when the assembly is run from a shadow copy.
+                    string vFolder = Path.GetDirectoryName(new Uri(typeof(CTXTranslations).Assembly.CodeBase).LocalPath);
                     _Translater = new TranslaterDrv(Path.Combine(vFolder, TranslationsFileName));
                 }
                 return _Translater;
