@@ -1,5 +1,6 @@
 // Replacement for the maker's HERO_Utilities library: a dialog editing a number within bounds.
 using System;
+using System.Globalization;
 using System.Windows.Forms;
 
 namespace HERO_Utilities
@@ -44,7 +45,10 @@ namespace HERO_Utilities
             vOK.SetBounds(30, 45, 75, 25);
             vOK.Click += (s, e) =>
             {
-                _Args.ResultValue = (double)_Number.Value;
+                // The typed text, kept within the bounds (Mono's NumericUpDown ignores a typed value out of range).
+                decimal vValue;
+                if (!decimal.TryParse(_Number.Text, NumberStyles.Number, CultureInfo.CurrentCulture, out vValue)) vValue = _Number.Value;
+                _Args.ResultValue = (double)Math.Max(_Number.Minimum, Math.Min(_Number.Maximum, Math.Round(vValue)));
                 _Args.Changed = true;
             };
             Button vCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };

@@ -111,9 +111,12 @@ public class UtilTests : IDisposable
             AnswerNumberDialog("2", false);
             Call(vForm, "dgQueue_CellDoubleClick", Field<DataGridView>(vForm, "dgQueue"), new DataGridViewCellEventArgs(5, 0));
             Assert.Equal(0, vElement.CansToMix);
-            vDrv.Queue.Clear();
         }
-        finally { vForm.Close(); }
+        finally
+        {
+            Field<CTXManager>(vForm, "_Drv").Queue.Clear();
+            vForm.Close();
+        }
     }
 
     // Once the modal frmNumber is open, types pText and presses OK or Cancel.
@@ -126,7 +129,7 @@ public class UtilTests : IDisposable
             if (vDialog == null) return;
             vTimer.Stop();
             vTimer.Dispose();
-            vDialog.Controls.OfType<NumericUpDown>().Single().Text = pText;
+            vDialog.Controls.OfType<NumericUpDown>().Single().Controls.OfType<TextBox>().Single().Text = pText;
             vDialog.Controls.OfType<Button>().Single(b => b.Text == (pOK ? "OK" : "Cancel")).PerformClick();
         };
         vTimer.Start();
@@ -139,11 +142,14 @@ public class UtilTests : IDisposable
         try
         {
             Assert.True(vDrv.OpenConnectionWithAutodetect(true));
-            string vFile = Path.Combine(HEROPath.CTXQueueDataPath, "F1.cqi");
-            File.WriteAllText(vFile,
+            // Written aside and moved in: Mono raises Created and Changed of a file written in place
+            // on two threads at once, and CTXQueue then reads it twice.
+            string vFile = Path.Combine(HEROPath.CTXQueueDataPath, "F1.cqi"), vTemp = Path.Combine(_Data, "F1.tmp");
+            File.WriteAllText(vTemp,
                 "[OTHER]\r\nBaseCode=XX\r\n[CTX]\r\nSelection1= Interior \r\nSelection2=Matt\r\nBaseCode=TR\r\n" +
                 "BaseMl=3500,5\r\nColorantsMl=12.25\r\nCanCode=C5\r\nCanCapacity=5000\r\nFormulaKey=K1\r\n" +
                 "DispensedCans=2\r\nCreationOADateTime=45000,5\r\nTotalCans=4\r\n");
+            File.Move(vTemp, vFile);
             Pump(5000, () => vDrv.Queue.Count > 0);
 
             Assert.Single(vDrv.Queue);
