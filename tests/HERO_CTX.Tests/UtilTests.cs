@@ -52,10 +52,16 @@ public class UtilTests : IDisposable
         }
     }
 
-    // The manager window, started in demo mode (no PLC).
-    private frmCTXManager StartManager()
+    // The manager window, started in demo mode (no PLC) or with the PLC stand-in over UDP.
+    private frmCTXManager StartManager(CTXPlcStandIn.PlcStandIn pPlc = null)
     {
-        new VConnectionSettings { XmlPath = Path.Combine(HEROPath.HERODataPath + "\\CTX", "Connection"), DemoMode = true }.Save();
+        VConnectionSettings vSettings = new VConnectionSettings { XmlPath = Path.Combine(HEROPath.HERODataPath + "\\CTX", "Connection"), DemoMode = pPlc == null };
+        if (pPlc != null)
+        {
+            vSettings.CommunicationMode = E_CommunicationMode.Socket;
+            vSettings.SocketSettings = new VSocketSettings { Address = "127.0.0.1", Port = pPlc.UdpPort };
+        }
+        vSettings.Save();
         frmCTXManager vForm = new frmCTXManager(false, "");
         vForm.Show();
         Pump(1000);
@@ -88,6 +94,36 @@ public class UtilTests : IDisposable
             Assert.Equal("Attesa", Field<Label>(vForm, "lblStatus").Text);
         }
         finally { vForm.Close(); }
+    }
+
+    [Fact]
+    public void Job2_StatusShowsThePolledValuesInTheirUnits()
+    {
+        CTXPlcStandIn.PlcStandIn vPlc = new CTXPlcStandIn.PlcStandIn();
+        vPlc.StartUdp(0);
+        vPlc.SetWord("W", 207, 350);    // shaft position, mm
+        vPlc.SetWord("W", 208, 120);    // can height, mm
+        vPlc.SetWord("W", 209, 2);      // AgitationInProgress
+        vPlc.SetWord("W", 210, 75);     // inactivity timer, s
+        vPlc.SetWord("HR", 0, 0x0125);  // agitation timer, BCD tenths of second
+        frmCTXManager vForm = StartManager(vPlc);
+        try
+        {
+            // Bare Xvfb has no window manager: Load's maximize raises no Resize, which is what turns
+            // on the timers' polling; a resize by the user does.
+            vForm.Size = new System.Drawing.Size(1000, 700);
+            Pump(3000, () => Field<UnitRichTextBox>(vForm, "utAgitationTimer").Number == 125);
+            Assert.Equal("350 mm", Field<UnitRichTextBox>(vForm, "utShaftPosition").Text);
+            Assert.Equal("120 mm", Field<UnitRichTextBox>(vForm, "utCanHeight").Text);
+            Assert.Equal("75 sec", Field<UnitRichTextBox>(vForm, "utInactivityTimer").Text);
+            Assert.Equal(12.5.ToString("F1") + " sec", Field<UnitRichTextBox>(vForm, "utAgitationTimer").Text);
+            Assert.Equal("Agitation in progress", Field<Label>(vForm, "lblStatus").Text);
+        }
+        finally
+        {
+            vForm.Close();
+            vPlc.Stop();
+        }
     }
 
     [Fact]
