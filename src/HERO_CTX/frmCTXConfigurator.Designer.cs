@@ -154,7 +154,7 @@ namespace HERO_CTX
 			this.mnuFile.Text = "File";
 			// connectionSettingsToolStripMenuItem
 			this.connectionSettingsToolStripMenuItem.Name = "connectionSettingsToolStripMenuItem";
-			this.connectionSettingsToolStripMenuItem.Tag = "Connectionsettings";
+			this.connectionSettingsToolStripMenuItem.Tag = "ConnectionSettings";
 			this.connectionSettingsToolStripMenuItem.Text = "Connection settings";
 			this.connectionSettingsToolStripMenuItem.Click += new System.EventHandler(this.connectionSettingsToolStripMenuItem_Click);
 			// toolStripMenuItem1
@@ -338,7 +338,7 @@ namespace HERO_CTX
 			this.lblPAgitationTime.AutoSize = true;
 			this.lblPAgitationTime.Location = new System.Drawing.Point(8, 70);
 			this.lblPAgitationTime.Name = "lblPAgitationTime";
-			this.lblPAgitationTime.Tag = "Agitationtime";
+			this.lblPAgitationTime.Tag = "AgitationTime";
 			this.lblPAgitationTime.Text = "Agitation time";
 			// utPAgitationTime
 			this.utPAgitationTime.Location = new System.Drawing.Point(190, 68);
@@ -350,7 +350,7 @@ namespace HERO_CTX
 			this.lblPHighSpeed.AutoSize = true;
 			this.lblPHighSpeed.Location = new System.Drawing.Point(8, 98);
 			this.lblPHighSpeed.Name = "lblPHighSpeed";
-			this.lblPHighSpeed.Tag = "Highspeed";
+			this.lblPHighSpeed.Tag = "HighSpeed";
 			this.lblPHighSpeed.Text = "High speed";
 			// utPHighSpeed
 			this.utPHighSpeed.Location = new System.Drawing.Point(190, 96);
@@ -362,7 +362,7 @@ namespace HERO_CTX
 			this.lblPLowSpeed.AutoSize = true;
 			this.lblPLowSpeed.Location = new System.Drawing.Point(8, 126);
 			this.lblPLowSpeed.Name = "lblPLowSpeed";
-			this.lblPLowSpeed.Tag = "Lowspeed";
+			this.lblPLowSpeed.Tag = "LowSpeed";
 			this.lblPLowSpeed.Text = "Low speed";
 			// utPLowSpeed
 			this.utPLowSpeed.Location = new System.Drawing.Point(190, 124);
@@ -374,7 +374,7 @@ namespace HERO_CTX
 			this.lblPVibrationTime.AutoSize = true;
 			this.lblPVibrationTime.Location = new System.Drawing.Point(8, 154);
 			this.lblPVibrationTime.Name = "lblPVibrationTime";
-			this.lblPVibrationTime.Tag = "Vibrationtime";
+			this.lblPVibrationTime.Tag = "VibrationTime";
 			this.lblPVibrationTime.Text = "Vibration time";
 			// utPVibrationTime
 			this.utPVibrationTime.Location = new System.Drawing.Point(190, 152);
@@ -386,7 +386,7 @@ namespace HERO_CTX
 			this.lblPVibrationTimeLastCan.AutoSize = true;
 			this.lblPVibrationTimeLastCan.Location = new System.Drawing.Point(8, 182);
 			this.lblPVibrationTimeLastCan.Name = "lblPVibrationTimeLastCan";
-			this.lblPVibrationTimeLastCan.Tag = "Vibrationtimelastcan";
+			this.lblPVibrationTimeLastCan.Tag = "VibrationTimeLastCan";
 			this.lblPVibrationTimeLastCan.Text = "Vibration time last can";
 			// utPVibrationTimeLastCan
 			this.utPVibrationTimeLastCan.Location = new System.Drawing.Point(190, 180);
@@ -398,7 +398,7 @@ namespace HERO_CTX
 			this.lblPWashingTime.AutoSize = true;
 			this.lblPWashingTime.Location = new System.Drawing.Point(8, 210);
 			this.lblPWashingTime.Name = "lblPWashingTime";
-			this.lblPWashingTime.Tag = "Washingtime";
+			this.lblPWashingTime.Tag = "WashingTime";
 			this.lblPWashingTime.Text = "Washing time";
 			// utPWashingTime
 			this.utPWashingTime.Location = new System.Drawing.Point(190, 208);
@@ -410,7 +410,7 @@ namespace HERO_CTX
 			this.lblPOscillationUpPosition.AutoSize = true;
 			this.lblPOscillationUpPosition.Location = new System.Drawing.Point(8, 238);
 			this.lblPOscillationUpPosition.Name = "lblPOscillationUpPosition";
-			this.lblPOscillationUpPosition.Tag = "Oscillationupposition";
+			this.lblPOscillationUpPosition.Tag = "OscillationUpPosition";
 			this.lblPOscillationUpPosition.Text = "Oscillation up position";
 			// utPOscillationUpPosition
 			this.utPOscillationUpPosition.Location = new System.Drawing.Point(190, 236);
@@ -422,7 +422,7 @@ namespace HERO_CTX
 			this.lblPOscillationDownPosition.AutoSize = true;
 			this.lblPOscillationDownPosition.Location = new System.Drawing.Point(8, 266);
 			this.lblPOscillationDownPosition.Name = "lblPOscillationDownPosition";
-			this.lblPOscillationDownPosition.Tag = "Oscillationdownposition";
+			this.lblPOscillationDownPosition.Tag = "OscillationDownPosition";
 			this.lblPOscillationDownPosition.Text = "Oscillation down position";
 			// utPOscillationDownPosition
 			this.utPOscillationDownPosition.Location = new System.Drawing.Point(190, 264);
@@ -434,7 +434,7 @@ namespace HERO_CTX
 			this.label2.AutoSize = true;
 			this.label2.Location = new System.Drawing.Point(8, 294);
 			this.label2.Name = "label2";
-			this.label2.Tag = "Vibrationposition";
+			this.label2.Tag = "VibrationPosition";
 			this.label2.Text = "Vibration position";
 			// utPVibrationPosition
 			this.utPVibrationPosition.Location = new System.Drawing.Point(190, 292);
@@ -629,7 +629,7 @@ namespace HERO_CTX
 			this.lblABaseCode.AutoSize = true;
 			this.lblABaseCode.Location = new System.Drawing.Point(10, 110);
 			this.lblABaseCode.Name = "lblABaseCode";
-			this.lblABaseCode.Tag = "Basecode";
+			this.lblABaseCode.Tag = "BaseCode";
 			this.lblABaseCode.Text = "Base code";
 			// cboABaseCode
 			this.cboABaseCode.Location = new System.Drawing.Point(130, 108);
@@ -641,7 +641,7 @@ namespace HERO_CTX
 			this.btnGetFromTintWise.Location = new System.Drawing.Point(188, 164);
 			this.btnGetFromTintWise.Name = "btnGetFromTintWise";
 			this.btnGetFromTintWise.Size = new System.Drawing.Size(180, 30);
-			this.btnGetFromTintWise.Tag = "GetfromTintWise";
+			this.btnGetFromTintWise.Tag = "GetFromTintWise";
 			this.btnGetFromTintWise.Text = "Get from TintWise";
 			this.btnGetFromTintWise.UseVisualStyleBackColor = true;
 			this.btnGetFromTintWise.Click += new System.EventHandler(this.btnGetFromTintWise_Click);
@@ -658,7 +658,7 @@ namespace HERO_CTX
 			this.lblExcludeCapacityRange.AutoSize = true;
 			this.lblExcludeCapacityRange.Location = new System.Drawing.Point(10, 30);
 			this.lblExcludeCapacityRange.Name = "lblExcludeCapacityRange";
-			this.lblExcludeCapacityRange.Tag = "Excludecansuptocapacity";
+			this.lblExcludeCapacityRange.Tag = "ExcludeCansUpToCapacity";
 			this.lblExcludeCapacityRange.Text = "Exclude cans up to capacity";
 			// utExcludeCapacityRange
 			this.utExcludeCapacityRange.Location = new System.Drawing.Point(230, 28);
@@ -726,7 +726,7 @@ namespace HERO_CTX
 			this.lblSpeedMin.AutoSize = true;
 			this.lblSpeedMin.Location = new System.Drawing.Point(10, 14);
 			this.lblSpeedMin.Name = "lblSpeedMin";
-			this.lblSpeedMin.Tag = "Minimumspeed";
+			this.lblSpeedMin.Tag = "MinimumSpeed";
 			this.lblSpeedMin.Text = "Minimum speed";
 			// utSpeedMin
 			this.utSpeedMin.Location = new System.Drawing.Point(230, 12);
@@ -738,7 +738,7 @@ namespace HERO_CTX
 			this.lblSpeedMax.AutoSize = true;
 			this.lblSpeedMax.Location = new System.Drawing.Point(10, 42);
 			this.lblSpeedMax.Name = "lblSpeedMax";
-			this.lblSpeedMax.Tag = "Maximumspeed";
+			this.lblSpeedMax.Tag = "MaximumSpeed";
 			this.lblSpeedMax.Text = "Maximum speed";
 			// utSpeedMax
 			this.utSpeedMax.Location = new System.Drawing.Point(230, 40);
@@ -750,7 +750,7 @@ namespace HERO_CTX
 			this.lblShaftUpPosition.AutoSize = true;
 			this.lblShaftUpPosition.Location = new System.Drawing.Point(10, 70);
 			this.lblShaftUpPosition.Name = "lblShaftUpPosition";
-			this.lblShaftUpPosition.Tag = "Shaftupposition";
+			this.lblShaftUpPosition.Tag = "ShaftUpPosition";
 			this.lblShaftUpPosition.Text = "Shaft up position";
 			// utShaftUpPosition
 			this.utShaftUpPosition.Location = new System.Drawing.Point(230, 68);
@@ -762,7 +762,7 @@ namespace HERO_CTX
 			this.lblShaftDownPosition.AutoSize = true;
 			this.lblShaftDownPosition.Location = new System.Drawing.Point(10, 98);
 			this.lblShaftDownPosition.Name = "lblShaftDownPosition";
-			this.lblShaftDownPosition.Tag = "Shaftdownposition";
+			this.lblShaftDownPosition.Tag = "ShaftDownPosition";
 			this.lblShaftDownPosition.Text = "Shaft down position";
 			// utShaftDownPosition
 			this.utShaftDownPosition.Location = new System.Drawing.Point(230, 96);
@@ -774,7 +774,7 @@ namespace HERO_CTX
 			this.lblShaftAgitationPosition.AutoSize = true;
 			this.lblShaftAgitationPosition.Location = new System.Drawing.Point(10, 126);
 			this.lblShaftAgitationPosition.Name = "lblShaftAgitationPosition";
-			this.lblShaftAgitationPosition.Tag = "Shaftagitationposition";
+			this.lblShaftAgitationPosition.Tag = "ShaftAgitationPosition";
 			this.lblShaftAgitationPosition.Text = "Shaft agitation position";
 			// utShaftAgitationPosition
 			this.utShaftAgitationPosition.Location = new System.Drawing.Point(230, 124);
@@ -786,7 +786,7 @@ namespace HERO_CTX
 			this.lblShaftWashPosition.AutoSize = true;
 			this.lblShaftWashPosition.Location = new System.Drawing.Point(10, 154);
 			this.lblShaftWashPosition.Name = "lblShaftWashPosition";
-			this.lblShaftWashPosition.Tag = "Shaftwashposition";
+			this.lblShaftWashPosition.Tag = "ShaftWashPosition";
 			this.lblShaftWashPosition.Text = "Shaft wash position";
 			// utShaftWashPosition
 			this.utShaftWashPosition.Location = new System.Drawing.Point(230, 152);
@@ -798,7 +798,7 @@ namespace HERO_CTX
 			this.lblWashNozzleUpPosition.AutoSize = true;
 			this.lblWashNozzleUpPosition.Location = new System.Drawing.Point(10, 182);
 			this.lblWashNozzleUpPosition.Name = "lblWashNozzleUpPosition";
-			this.lblWashNozzleUpPosition.Tag = "Washnozzleupposition";
+			this.lblWashNozzleUpPosition.Tag = "WashNozzleUpPosition";
 			this.lblWashNozzleUpPosition.Text = "Wash nozzle up position";
 			// utWashNozzleUpPosition
 			this.utWashNozzleUpPosition.Location = new System.Drawing.Point(230, 180);
@@ -810,7 +810,7 @@ namespace HERO_CTX
 			this.lblWashNozzleDownPosition.AutoSize = true;
 			this.lblWashNozzleDownPosition.Location = new System.Drawing.Point(10, 210);
 			this.lblWashNozzleDownPosition.Name = "lblWashNozzleDownPosition";
-			this.lblWashNozzleDownPosition.Tag = "Washnozzledownposition";
+			this.lblWashNozzleDownPosition.Tag = "WashNozzleDownPosition";
 			this.lblWashNozzleDownPosition.Text = "Wash nozzle down position";
 			// utWashNozzleDownPosition
 			this.utWashNozzleDownPosition.Location = new System.Drawing.Point(230, 208);
@@ -822,7 +822,7 @@ namespace HERO_CTX
 			this.lblOscillationOffsetFromTop.AutoSize = true;
 			this.lblOscillationOffsetFromTop.Location = new System.Drawing.Point(10, 238);
 			this.lblOscillationOffsetFromTop.Name = "lblOscillationOffsetFromTop";
-			this.lblOscillationOffsetFromTop.Tag = "Oscillationoffsetfromtop";
+			this.lblOscillationOffsetFromTop.Tag = "OscillationOffsetFromTop";
 			this.lblOscillationOffsetFromTop.Text = "Oscillation offset from top";
 			// utOscillationOffsetFromTop
 			this.utOscillationOffsetFromTop.Location = new System.Drawing.Point(230, 236);
@@ -834,7 +834,7 @@ namespace HERO_CTX
 			this.lblCheckForRightCanOffset.AutoSize = true;
 			this.lblCheckForRightCanOffset.Location = new System.Drawing.Point(10, 266);
 			this.lblCheckForRightCanOffset.Name = "lblCheckForRightCanOffset";
-			this.lblCheckForRightCanOffset.Tag = "Checkforrightcanoffset";
+			this.lblCheckForRightCanOffset.Tag = "CheckForRightCanOffset";
 			this.lblCheckForRightCanOffset.Text = "Check for right can offset";
 			// utCheckForRightCanOffset
 			this.utCheckForRightCanOffset.Location = new System.Drawing.Point(230, 264);
@@ -846,7 +846,7 @@ namespace HERO_CTX
 			this.lblWashInactivityTime.AutoSize = true;
 			this.lblWashInactivityTime.Location = new System.Drawing.Point(10, 294);
 			this.lblWashInactivityTime.Name = "lblWashInactivityTime";
-			this.lblWashInactivityTime.Tag = "Washinactivitytime";
+			this.lblWashInactivityTime.Tag = "WashInactivityTime";
 			this.lblWashInactivityTime.Text = "Wash inactivity time";
 			// utWashInactivityTime
 			this.utWashInactivityTime.Location = new System.Drawing.Point(230, 292);
@@ -858,7 +858,7 @@ namespace HERO_CTX
 			this.lblBaudRate.AutoSize = true;
 			this.lblBaudRate.Location = new System.Drawing.Point(10, 322);
 			this.lblBaudRate.Name = "lblBaudRate";
-			this.lblBaudRate.Tag = "Baudrate";
+			this.lblBaudRate.Tag = "BaudRate";
 			this.lblBaudRate.Text = "Baud rate";
 			// cboBaudRate
 			this.cboBaudRate.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -871,7 +871,7 @@ namespace HERO_CTX
 			this.lblHostType.AutoSize = true;
 			this.lblHostType.Location = new System.Drawing.Point(10, 350);
 			this.lblHostType.Name = "lblHostType";
-			this.lblHostType.Tag = "Hosttype";
+			this.lblHostType.Tag = "HostType";
 			this.lblHostType.Text = "Host type";
 			// cboHostType
 			this.cboHostType.DropDownStyle = System.Windows.Forms.ComboBoxStyle.DropDownList;
@@ -884,35 +884,35 @@ namespace HERO_CTX
 			this.checkCanSensor.AutoSize = true;
 			this.checkCanSensor.Location = new System.Drawing.Point(400, 12);
 			this.checkCanSensor.Name = "checkCanSensor";
-			this.checkCanSensor.Tag = "Cansensorenabled";
+			this.checkCanSensor.Tag = "CanSensorEnabled";
 			this.checkCanSensor.Text = "Can sensor enabled";
 			this.checkCanSensor.CheckedChanged += new System.EventHandler(this._CheckSettings_CheckedChanged);
 			// checkVibrator
 			this.checkVibrator.AutoSize = true;
 			this.checkVibrator.Location = new System.Drawing.Point(400, 38);
 			this.checkVibrator.Name = "checkVibrator";
-			this.checkVibrator.Tag = "Vibratorenabled";
+			this.checkVibrator.Tag = "VibratorEnabled";
 			this.checkVibrator.Text = "Vibrator enabled";
 			this.checkVibrator.CheckedChanged += new System.EventHandler(this._CheckSettings_CheckedChanged);
 			// checkWashManagementEnabled
 			this.checkWashManagementEnabled.AutoSize = true;
 			this.checkWashManagementEnabled.Location = new System.Drawing.Point(400, 64);
 			this.checkWashManagementEnabled.Name = "checkWashManagementEnabled";
-			this.checkWashManagementEnabled.Tag = "Washmanagementenabled";
+			this.checkWashManagementEnabled.Tag = "WashManagementEnabled";
 			this.checkWashManagementEnabled.Text = "Wash management enabled";
 			this.checkWashManagementEnabled.CheckedChanged += new System.EventHandler(this._CheckSettings_CheckedChanged);
 			// checkWashInactivityTimeEnabled
 			this.checkWashInactivityTimeEnabled.AutoSize = true;
 			this.checkWashInactivityTimeEnabled.Location = new System.Drawing.Point(400, 90);
 			this.checkWashInactivityTimeEnabled.Name = "checkWashInactivityTimeEnabled";
-			this.checkWashInactivityTimeEnabled.Tag = "Washinactivitytimeenabled";
+			this.checkWashInactivityTimeEnabled.Tag = "WashInactivityTimeEnabled";
 			this.checkWashInactivityTimeEnabled.Text = "Wash inactivity time enabled";
 			this.checkWashInactivityTimeEnabled.CheckedChanged += new System.EventHandler(this._CheckSettings_CheckedChanged);
 			// checkAutoWash
 			this.checkAutoWash.AutoSize = true;
 			this.checkAutoWash.Location = new System.Drawing.Point(400, 116);
 			this.checkAutoWash.Name = "checkAutoWash";
-			this.checkAutoWash.Tag = "Automaticwash";
+			this.checkAutoWash.Tag = "AutomaticWash";
 			this.checkAutoWash.Text = "Automatic wash";
 			this.checkAutoWash.CheckedChanged += new System.EventHandler(this._CheckSettings_CheckedChanged);
 			// txtSBCDOpt1
