@@ -356,6 +356,7 @@ namespace HERO_CTX
 			}
 		}
 
+		[SPAO(MIO.Synchronized)]
 		private bool ManageINIFormulaFile(string pFileCompletePath)
 		{
 			_INIFileReading = true;
