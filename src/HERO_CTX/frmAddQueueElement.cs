@@ -135,8 +135,8 @@ namespace HERO_CTX
             this.lblBaseCode.Name = "lblBaseCode";
             this.lblBaseCode.Size = new System.Drawing.Size(120, 15);
             this.lblBaseCode.TabIndex = 4;
-            this.lblBaseCode.Tag = "Base";
-            this.lblBaseCode.Text = "Base";
+            this.lblBaseCode.Tag = "Basecode";
+            this.lblBaseCode.Text = "Base code";
             // 
             // txtBaseCode
             // 
@@ -152,8 +152,8 @@ namespace HERO_CTX
             this.lblCanCode.Name = "lblCanCode";
             this.lblCanCode.Size = new System.Drawing.Size(120, 15);
             this.lblCanCode.TabIndex = 6;
-            this.lblCanCode.Tag = "Can";
-            this.lblCanCode.Text = "Can";
+            this.lblCanCode.Tag = "Cancode";
+            this.lblCanCode.Text = "Can code";
             // 
             // txtCanCode
             // 

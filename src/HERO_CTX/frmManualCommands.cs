@@ -135,8 +135,8 @@ namespace HERO_CTX
             this.checkShaftAgitation.Name = "checkShaftAgitation";
             this.checkShaftAgitation.Size = new System.Drawing.Size(220, 22);
             this.checkShaftAgitation.TabIndex = 3;
-            this.checkShaftAgitation.Tag = "ShaftToAgitationPosition";
-            this.checkShaftAgitation.Text = "Shaft to agitation position";
+            this.checkShaftAgitation.Tag = "Shaftagitationposition";
+            this.checkShaftAgitation.Text = "Shaft agitation position";
             this.checkShaftAgitation.UseVisualStyleBackColor = true;
             this.checkShaftAgitation.CheckedChanged += new System.EventHandler(this._checkCommand_CheckedChanged);
             // 
@@ -146,8 +146,8 @@ namespace HERO_CTX
             this.checkShaftWash.Name = "checkShaftWash";
             this.checkShaftWash.Size = new System.Drawing.Size(220, 22);
             this.checkShaftWash.TabIndex = 4;
-            this.checkShaftWash.Tag = "ShaftToWashPosition";
-            this.checkShaftWash.Text = "Shaft to wash position";
+            this.checkShaftWash.Tag = "Shaftwashposition";
+            this.checkShaftWash.Text = "Shaft wash position";
             this.checkShaftWash.UseVisualStyleBackColor = true;
             this.checkShaftWash.CheckedChanged += new System.EventHandler(this._checkCommand_CheckedChanged);
             // 
