@@ -10,7 +10,7 @@ using Xunit;
 
 namespace HERO_CTX.Tests
 {
-    // Jobs 1, 12 and 15 through frmCTXManager as Program.Main starts it, with the PLC stand-in.
+    // Jobs 1, 12, 13 and 15 through frmCTXManager as Program.Main starts it, with the PLC stand-in.
     public class ManagerWindowTests
     {
         private static T Field<T>(object pObject, string pName)
@@ -71,6 +71,24 @@ namespace HERO_CTX.Tests
 
                     Field<Button>(vForm, "btnRestoreAlarms").PerformClick();
                     Assert.NotEqual(0, t.Get("W", 201) & (1 << (int)E_CTXCommandFlag.RestoreAlarms));
+                }
+                finally { vForm.Close(); vForm.Dispose(); }
+            }
+        }
+
+        [Fact]
+        public void CommandsMenuStartsAgitationAndOffersWashOnlyWithWashManagement()
+        {
+            using (PlcTestSupport t = new PlcTestSupport())
+            {
+                frmCTXManager vForm = new frmCTXManager(false, "");
+                vForm.Show();
+                try
+                {
+                    Assert.Equal(vForm.Drv.CTXDriver.Settings.WashingManagementEnabled,
+                        Field<ToolStripMenuItem>(vForm, "startWashToolStripMenuItem").Enabled);
+                    Field<ToolStripMenuItem>(vForm, "startAgitationToolStripMenuItem").PerformClick();
+                    Assert.NotEqual(0, t.Get("W", 201) & (1 << (int)E_CTXCommandFlag.StartAutomaticAgitation));
                 }
                 finally { vForm.Close(); vForm.Dispose(); }
             }

@@ -178,8 +178,7 @@ public class UtilTests : IDisposable
         try
         {
             Assert.True(vDrv.OpenConnectionWithAutodetect(true));
-            // Written aside and moved in: Mono raises Created and Changed of a file written in place
-            // on two threads at once, and CTXQueue then reads it twice.
+            // Written aside and moved in, as a finished file arrives.
             string vFile = Path.Combine(HEROPath.CTXQueueDataPath, "F1.cqi"), vTemp = Path.Combine(_Data, "F1.tmp");
             File.WriteAllText(vTemp,
                 "[OTHER]\r\nBaseCode=XX\r\n[CTX]\r\nSelection1= Interior \r\nSelection2=Matt\r\nBaseCode=TR\r\n" +
