@@ -2,7 +2,6 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using HERO_UnitText;
 using HERO_Utilities.Statics;
@@ -14,24 +13,13 @@ namespace HERO_CTX.Tests
     // configurator as frmCTXManager opens it: new frmCTXConfigurator(manager), its controls set, buttons clicked.
     public class ConfiguratorTests
     {
-        private static T Ctl<T>(frmCTXConfigurator pForm, string pName)
-        {
-            return (T)typeof(frmCTXConfigurator).GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pForm);
-        }
-
-        private static void Click(frmCTXConfigurator pForm, string pButton) { Ctl<Button>(pForm, pButton).PerformClick(); }
-
-        private static void Pump(int pMs)
-        {
-            for (DateTime vEnd = DateTime.Now.AddMilliseconds(pMs); DateTime.Now < vEnd; Thread.Sleep(20))
-                Application.DoEvents();
-        }
+        private static void Click(frmCTXConfigurator pForm, string pButton) { UtilTests.Field<Button>(pForm, pButton).PerformClick(); }
 
         private static frmCTXConfigurator Open(CTXManager pDrv)
         {
             frmCTXConfigurator vForm = new frmCTXConfigurator(pDrv);
             vForm.Show();
-            Pump(200);
+            UtilTests.Pump(200);
             return vForm;
         }
 
@@ -48,7 +36,7 @@ namespace HERO_CTX.Tests
                 }
             };
             Application.Idle += vIdle;
-            try { pAct(); Pump(100); }
+            try { pAct(); UtilTests.Pump(100); }
             finally { Application.Idle -= vIdle; }
             return vTexts;
         }
@@ -61,10 +49,10 @@ namespace HERO_CTX.Tests
                 CTXManager vDrv = new CTXManager();
                 Assert.True(vDrv.OpenConnectionWithSettings());
                 frmCTXConfigurator f = Open(vDrv);
-                Ctl<TabControl>(f, "tabConfigurator").SelectedIndex = 1;
-                Ctl<UnitRichTextBox>(f, "utShaftUpPosition").Number = 432;
-                Ctl<CheckBox>(f, "checkWashManagementEnabled").Checked = true;
-                Ctl<TextBox>(f, "txtSBCDOpt1").Text = "Opt A";
+                UtilTests.Field<TabControl>(f, "tabConfigurator").SelectedIndex = 1;
+                UtilTests.Field<UnitRichTextBox>(f, "utShaftUpPosition").Number = 432;
+                UtilTests.Field<CheckBox>(f, "checkWashManagementEnabled").Checked = true;
+                UtilTests.Field<TextBox>(f, "txtSBCDOpt1").Text = "Opt A";
                 Click(f, "btnSaveSettings");
                 Assert.Equal(432, t.Get("DM", 53));
                 f.Close();
@@ -75,16 +63,16 @@ namespace HERO_CTX.Tests
                 vDrv = new CTXManager();
                 Assert.True(vDrv.OpenConnectionWithSettings());
                 f = Open(vDrv);
-                Ctl<TabControl>(f, "tabConfigurator").SelectedIndex = 1;
-                Assert.Equal(432, Ctl<UnitRichTextBox>(f, "utShaftUpPosition").Number);
-                Assert.True(Ctl<CheckBox>(f, "checkWashManagementEnabled").Checked);
-                Assert.True(Ctl<UnitRichTextBox>(f, "utShaftWashPosition").Enabled);
-                Assert.Equal("Opt A", Ctl<TextBox>(f, "txtSBCDOpt1").Text);
+                UtilTests.Field<TabControl>(f, "tabConfigurator").SelectedIndex = 1;
+                Assert.Equal(432, UtilTests.Field<UnitRichTextBox>(f, "utShaftUpPosition").Number);
+                Assert.True(UtilTests.Field<CheckBox>(f, "checkWashManagementEnabled").Checked);
+                Assert.True(UtilTests.Field<UnitRichTextBox>(f, "utShaftWashPosition").Enabled);
+                Assert.Equal("Opt A", UtilTests.Field<TextBox>(f, "txtSBCDOpt1").Text);
 
                 // Upload reads the PLC's values; Download writes what was read.
                 t.Set("DM", 53, 321);
                 Click(f, "btnUploadSettings");
-                Assert.Equal(321, Ctl<UnitRichTextBox>(f, "utShaftUpPosition").Number);
+                Assert.Equal(321, UtilTests.Field<UnitRichTextBox>(f, "utShaftUpPosition").Number);
                 t.Set("DM", 53, 0);
                 Click(f, "btnDownloadSettings");
                 Assert.Equal(321, t.Get("DM", 53));
@@ -93,11 +81,11 @@ namespace HERO_CTX.Tests
                 string vAsked = Answer(DialogResult.No, () => f.Close());
                 Assert.Equal("Confirm|", vAsked);
                 Assert.False(f.IsDisposed);
-                Assert.Equal(1, Ctl<TabControl>(f, "tabConfigurator").SelectedIndex);
+                Assert.Equal(1, UtilTests.Field<TabControl>(f, "tabConfigurator").SelectedIndex);
 
                 // Restore reloads the file; then it closes without asking.
                 Click(f, "btnRestoreSettings");
-                Assert.Equal(432, Ctl<UnitRichTextBox>(f, "utShaftUpPosition").Number);
+                Assert.Equal(432, UtilTests.Field<UnitRichTextBox>(f, "utShaftUpPosition").Number);
                 Assert.Equal("", Answer(DialogResult.No, () => f.Close()));
                 Assert.True(f.IsDisposed);
                 vDrv.CloseConnection();
@@ -114,27 +102,27 @@ namespace HERO_CTX.Tests
                     "NSF\t3\nBASE\tTR\nBASE\tP\nFORMULA\tInterior\tMatt\tK2\nFORMULA\tExterior\tGloss\tK1\n");
                 frmCTXConfigurator f = Open(new CTXManager());
                 Click(f, "btnAddProgram");
-                Ctl<TextBox>(f, "txtPCode").Text = "P1";
-                Ctl<TextBox>(f, "txtPDescription").Text = "Fast";
-                Ctl<UnitRichTextBox>(f, "utPAgitationTime").Number = 125;
-                Ctl<TextBox>(f, "txtPBCDOpt1").Text = "Extra";
-                Assert.Equal("P1", Ctl<DataGridView>(f, "dgProgramLst").Rows[0].Cells[0].Value);
+                UtilTests.Field<TextBox>(f, "txtPCode").Text = "P1";
+                UtilTests.Field<TextBox>(f, "txtPDescription").Text = "Fast";
+                UtilTests.Field<UnitRichTextBox>(f, "utPAgitationTime").Number = 125;
+                UtilTests.Field<TextBox>(f, "txtPBCDOpt1").Text = "Extra";
+                Assert.Equal("P1", UtilTests.Field<DataGridView>(f, "dgProgramLst").Rows[0].Cells[0].Value);
 
-                Ctl<TabControl>(f, "tabProgramDetail").SelectedIndex = 1;
+                UtilTests.Field<TabControl>(f, "tabProgramDetail").SelectedIndex = 1;
                 Click(f, "btnAddAssociation");
                 Click(f, "btnGetFromTintWise");
-                ComboBox vSel1 = Ctl<ComboBox>(f, "cboASelection1"), vBase = Ctl<ComboBox>(f, "cboABaseCode");
+                ComboBox vSel1 = UtilTests.Field<ComboBox>(f, "cboASelection1"), vBase = UtilTests.Field<ComboBox>(f, "cboABaseCode");
                 Assert.Equal(new object[] { "Exterior", "Interior" }, vSel1.Items.Cast<object>());
                 Assert.Equal(new object[] { "P", "TR" }, vBase.Items.Cast<object>());
                 vSel1.SelectedIndex = 1;
                 vBase.SelectedIndex = 1;
-                Ctl<TextBox>(f, "txtACode").Text = "A1";
+                UtilTests.Field<TextBox>(f, "txtACode").Text = "A1";
 
                 // Exclusions (the label opens the group in place of the program detail).
                 typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance)
-                    .Invoke(Ctl<Label>(f, "lblExcluded"), new object[] { EventArgs.Empty });
-                Assert.True(Ctl<GroupBox>(f, "grExclusions").Visible);
-                Ctl<UnitRichTextBox>(f, "utExcludeCapacityRange").Number = 1000;
+                    .Invoke(UtilTests.Field<Label>(f, "lblExcluded"), new object[] { EventArgs.Empty });
+                Assert.True(UtilTests.Field<GroupBox>(f, "grExclusions").Visible);
+                UtilTests.Field<UnitRichTextBox>(f, "utExcludeCapacityRange").Number = 1000;
                 Click(f, "btnSaveProgramList");
 
                 CTXAgitationProgramList vSaved = new CTXAgitationProgramList(true);
@@ -147,11 +135,11 @@ namespace HERO_CTX.Tests
                 Assert.Equal(1000, vSaved.ExcludedAssociationList.Single().CanCapacityRange.MaxValue);
 
                 // Removed, then restored from the file.
-                Ctl<DataGridView>(f, "dgProgramLst").Rows[0].Selected = true;
+                UtilTests.Field<DataGridView>(f, "dgProgramLst").Rows[0].Selected = true;
                 Click(f, "btnRemoveProgram");
-                Assert.Equal(0, Ctl<DataGridView>(f, "dgProgramLst").Rows.Count);
+                Assert.Equal(0, UtilTests.Field<DataGridView>(f, "dgProgramLst").Rows.Count);
                 Click(f, "btnRestoreProgramList");
-                Assert.Equal("P1", Ctl<DataGridView>(f, "dgProgramLst").Rows[0].Cells[0].Value);
+                Assert.Equal("P1", UtilTests.Field<DataGridView>(f, "dgProgramLst").Rows[0].Cells[0].Value);
                 Assert.Equal("", Answer(DialogResult.No, () => f.Close()));
                 Assert.True(f.IsDisposed);
             }
@@ -165,14 +153,14 @@ namespace HERO_CTX.Tests
                 CTXManager vDrv = new CTXManager();
                 Assert.True(vDrv.OpenConnectionWithSettings());
                 frmCTXConfigurator f = Open(vDrv);
-                ToolStripMenuItem vMenu = Ctl<ToolStripMenuItem>(f, "connectionSettingsToolStripMenuItem");
+                ToolStripMenuItem vMenu = UtilTests.Field<ToolStripMenuItem>(f, "connectionSettingsToolStripMenuItem");
                 Assert.Equal(1, DriverConnectionTests.OnSettingsDialog(d =>
                 {
                     d.Controls.OfType<CheckBox>().Single(c => c.Text.StartsWith("Demo")).Checked = true;
                     d.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
                 }, () => vMenu.PerformClick()));
                 Assert.True(t.LoadConnection().DemoMode);
-                Ctl<ToolStripMenuItem>(f, "mnuExit").PerformClick();
+                UtilTests.Field<ToolStripMenuItem>(f, "mnuExit").PerformClick();
                 Assert.True(f.IsDisposed);
                 vDrv.CloseConnection();
             }

@@ -1,8 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using HERO_CTXManager;
 using HERO_Utilities.Statics;
@@ -13,18 +11,6 @@ namespace HERO_CTX.Tests
     // Jobs 1, 12, 13 and 15 through frmCTXManager as Program.Main starts it, with the PLC stand-in.
     public class ManagerWindowTests
     {
-        private static T Field<T>(object pObject, string pName)
-        {
-            return (T)pObject.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pObject);
-        }
-
-        private static void Pump(int pMs, Func<bool> pUntil)
-        {
-            DateTime vEnd = DateTime.Now.AddMilliseconds(pMs);
-            while (DateTime.Now < vEnd && !pUntil()) { Application.DoEvents(); Thread.Sleep(20); }
-            Assert.True(pUntil());
-        }
-
         [Fact]
         public void FailedStartShowsConnectionFailedAndConnectRetries()
         {
@@ -39,8 +25,8 @@ namespace HERO_CTX.Tests
                 try
                 {
                     Assert.Equal(1, vDialogs);
-                    Assert.Equal("Connection failed", Field<ToolStripStatusLabel>(vForm, "tlblConnection").Text);
-                    Button vConnect = Field<Button>(vForm, "btnConnect");
+                    Assert.Equal("Connection failed", UtilTests.Field<ToolStripStatusLabel>(vForm, "tlblConnection").Text);
+                    Button vConnect = UtilTests.Field<Button>(vForm, "btnConnect");
                     Assert.True(vConnect.Visible);
 
                     t.Plc.StartUdp(vPort);
@@ -61,15 +47,16 @@ namespace HERO_CTX.Tests
                 vForm.Show();
                 try
                 {
-                    DataGridView vGrid = Field<DataGridView>(vForm, "dgAlarms");
+                    DataGridView vGrid = UtilTests.Field<DataGridView>(vForm, "dgAlarms");
                     t.Set("W", 206, 0x0001);
-                    Pump(5000, () => vGrid.Rows.Count == 1);
+                    UtilTests.Pump(5000, () => vGrid.Rows.Count == 1);
+                    Assert.Equal(1, vGrid.Rows.Count);
                     Assert.Equal(E_CTXAlarmStatus.On, vForm.Drv.Alarms.AlarmStatus[0]);
 
-                    Field<Button>(vForm, "btnRecognizeAlarms").PerformClick();
+                    UtilTests.Field<Button>(vForm, "btnRecognizeAlarms").PerformClick();
                     Assert.Equal(E_CTXAlarmStatus.OnRecognized, vForm.Drv.Alarms.AlarmStatus[0]);
 
-                    Field<Button>(vForm, "btnRestoreAlarms").PerformClick();
+                    UtilTests.Field<Button>(vForm, "btnRestoreAlarms").PerformClick();
                     Assert.NotEqual(0, t.Get("W", 201) & (1 << (int)E_CTXCommandFlag.RestoreAlarms));
                 }
                 finally { vForm.Close(); vForm.Dispose(); }
@@ -86,8 +73,8 @@ namespace HERO_CTX.Tests
                 try
                 {
                     Assert.Equal(vForm.Drv.CTXDriver.Settings.WashingManagementEnabled,
-                        Field<ToolStripMenuItem>(vForm, "startWashToolStripMenuItem").Enabled);
-                    Field<ToolStripMenuItem>(vForm, "startAgitationToolStripMenuItem").PerformClick();
+                        UtilTests.Field<ToolStripMenuItem>(vForm, "startWashToolStripMenuItem").Enabled);
+                    UtilTests.Field<ToolStripMenuItem>(vForm, "startAgitationToolStripMenuItem").PerformClick();
                     Assert.NotEqual(0, t.Get("W", 201) & (1 << (int)E_CTXCommandFlag.StartAutomaticAgitation));
                 }
                 finally { vForm.Close(); vForm.Dispose(); }
@@ -106,7 +93,8 @@ namespace HERO_CTX.Tests
                     string vTemp = Path.Combine(t.Root, "quit.tmp");
                     File.WriteAllText(vTemp, "[CTX]\nCommand=QUIT\n");
                     File.Move(vTemp, Path.Combine(HEROPath.CTXQueueDataPath, "quit.tci"));
-                    Pump(5000, () => vForm.IsDisposed || !vForm.Visible);
+                    UtilTests.Pump(5000, () => vForm.IsDisposed || !vForm.Visible);
+                    Assert.True(vForm.IsDisposed || !vForm.Visible);
                     Assert.False(File.Exists(Path.Combine(HEROPath.CTXQueueDataPath, "quit.tci")));
                 }
                 finally { if (!vForm.IsDisposed) { vForm.Close(); vForm.Dispose(); } }

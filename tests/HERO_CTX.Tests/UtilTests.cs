@@ -32,7 +32,7 @@ public class UtilTests : IDisposable
         try { Directory.Delete(_Data, true); } catch { }
     }
 
-    private static T Field<T>(object pObject, string pName)
+    internal static T Field<T>(object pObject, string pName)
     {
         return (T)pObject.GetType().GetField(pName, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(pObject);
     }
@@ -42,7 +42,7 @@ public class UtilTests : IDisposable
         pObject.GetType().GetMethod(pMethod, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(pObject, pArgs);
     }
 
-    private static void Pump(int pMs, Func<bool> pUntil = null)
+    internal static void Pump(int pMs, Func<bool> pUntil = null)
     {
         DateTime vEnd = DateTime.Now.AddMilliseconds(pMs);
         while (DateTime.Now < vEnd && (pUntil == null || !pUntil()))
