@@ -164,7 +164,8 @@ namespace HERO_CTX
 		private object _LockObj = new object();
 		private FileSystemWatcher _FSW;
 		private CTXManager _Parent = null;
-		private bool _INIFileReading = false;
+		// The file being read: only its own events are skipped meanwhile; other files wait their turn.
+		private string _INIFileReading = "";
 
 		public CTXQueue()
 		{
@@ -334,7 +335,7 @@ namespace HERO_CTX
 
 		private void _FSW_Created(object sender, FileSystemEventArgs e)
 		{
-			if (!_INIFileReading)
+			if (e.FullPath != _INIFileReading)
 			{
 				ManageINIFormulaFile(e.FullPath);
 			}
@@ -342,7 +343,7 @@ namespace HERO_CTX
 
 		private void _FSW_Changed(object sender, FileSystemEventArgs e)
 		{
-			if ((!_INIFileReading) && (e.ChangeType != WatcherChangeTypes.Deleted))
+			if ((e.FullPath != _INIFileReading) && (e.ChangeType != WatcherChangeTypes.Deleted))
 			{
 				ManageINIFormulaFile(e.FullPath);
 			}
@@ -350,7 +351,7 @@ namespace HERO_CTX
 
 		private void _FSW_Renamed(object sender, RenamedEventArgs e)
 		{
-			if (!_INIFileReading)
+			if (e.FullPath != _INIFileReading)
 			{
 				ManageINIFormulaFile(e.FullPath);
 			}
@@ -359,7 +360,7 @@ namespace HERO_CTX
 		[SPAO(MIO.Synchronized)]
 		private bool ManageINIFormulaFile(string pFileCompletePath)
 		{
-			_INIFileReading = true;
+			_INIFileReading = pFileCompletePath;
 			bool myRV = false;
 			try
 			{
@@ -390,7 +391,7 @@ namespace HERO_CTX
 				myRV = false;
 			}
 
-			_INIFileReading = false;
+			_INIFileReading = "";
 			return myRV;
 		}
 

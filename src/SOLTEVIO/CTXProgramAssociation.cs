@@ -382,7 +382,7 @@ namespace HERO_CTX
 
     public class CTXRange : IComparable<CTXRange>
     {
-        private double _MinValue = 0;
+        private double _MinValue = Double.MinValue;
 
         private double _MaxValue = Double.MaxValue;
 

@@ -48,14 +48,20 @@ namespace HERO_CTX.Tests
                 CreationOADateTime = pCreated, DispensedCans = pDispensed, TotalCans = pTotal };
         }
 
-        // Writes a formula file and waits until the queue has read and deleted it; the tinting program
-        // writes one file per dispensing, so the next comes later (CTXQueue skips files while it reads one).
-        private static void Drop(string pName, string pSelection1, string pBase, int pCapacity, int pDispensed)
+        // Writes a formula file and returns its path.
+        private static string Write(string pName, string pSelection1, string pBase, int pCapacity, int pDispensed)
         {
             string f = Path.Combine(HERO_Utilities.Statics.HEROPath.CTXQueueDataPath, pName);
             File.WriteAllText(f, "[CTX]\r\nSelection1=" + pSelection1 + "\r\nSelection2=\r\nBaseCode=" + pBase +
                 "\r\nBaseMl=900,5\r\nColorantsMl=99.5\r\nCanCode=C1\r\nCanCapacity=" + pCapacity + "\r\nFormulaKey=K1\r\nDispensedCans=" +
                 pDispensed + "\r\nCreationOADateTime=45000.25\r\nTotalCans=3\r\n");
+            return f;
+        }
+
+        // Writes a formula file and waits until the queue has read and deleted it, and a little more.
+        private static void Drop(string pName, string pSelection1, string pBase, int pCapacity, int pDispensed)
+        {
+            string f = Write(pName, pSelection1, pBase, pCapacity, pDispensed);
             WaitFor(() => !File.Exists(f));
             Thread.Sleep(400);
         }
@@ -143,8 +149,23 @@ namespace HERO_CTX.Tests
                 Assert.Equal(0, m.Queue[1].AgitationProgramIndex);
                 Assert.Equal("B8", m.Queue[2].Formula.BaseCode);
                 Assert.Equal(-1, m.ProgramList.IndexOfFirstMatched(m.Queue[2].Formula));
+
+                string g = Write("g.cqi", "S3", "B1", 1000, 1);                 // two files at once: both are read
+                Drop("h.cqi", "S4", "B1", 1000, 1);
+                WaitFor(() => !File.Exists(g) && m.Queue.Count == 5);
                 m.CloseConnection();
             }
+        }
+
+        [Fact]
+        public void AnAssociationWithACapacityRangeOutranksOneWithASelectionOnly()
+        {
+            CTXAgitationProgramList l = new CTXAgitationProgramList(false);
+            l.Add(Program("SEL", 0x100, new CTXProgramAssociation { Selection1 = "S1" }));
+            CTXProgramAssociation cap = new CTXProgramAssociation();
+            cap.CanCapacityRange.MaxValue = 2000;
+            l.Add(Program("CAP", 0x200, cap));
+            Assert.Equal(1, l.IndexOfFirstMatched(Formula("B1", 45001, 1, 1)));
         }
 
         [Fact]
