@@ -1249,9 +1249,13 @@ namespace HERO_CTXManager
                 frm.ShowDialog();
                 frm.Dispose();
                 frm = null;
-                ThreadPool.QueueUserWorkItem(new WaitCallback(SetAutoResetEvent), _ShowProgramSelectionTerminated);
             }
             catch { }
+            finally
+            {
+                // Also after a failure: the adding handler on the driver thread waits for it.
+                ThreadPool.QueueUserWorkItem(new WaitCallback(SetAutoResetEvent), _ShowProgramSelectionTerminated);
+            }
         }
         void SafeShowManualCommands()
         {
@@ -1544,21 +1548,15 @@ namespace HERO_CTXManager
             {
                 if (IsNotReduced() || pForce)
                 {
-                    lock (_LockObj)
+                    if (dgQueue.InvokeRequired)
                     {
-                        if (dgQueue.InvokeRequired)
-                        {
-                            dgQueue.Invoke(_dgSuspendLayoutMethod);
-                            dgQueue.Invoke(_dgRowsClearMethod);
-
-                            for (int i = 0; i < _Drv.Queue.Count; i++)
-                            {
-                                dgQueue.Invoke(_AddRowInQueueDataGridMethod, i);
-                            }
-
-                            dgQueue.Invoke(_dgResumeLayoutMethod, true);
-                        }
-                        else
+                        // The whole reload runs on the window's thread: holding _LockObj here while
+                        // waiting for it would block a reload that the window's thread starts itself.
+                        dgQueue.Invoke(new Action<bool>(LoadQueue), true);
+                    }
+                    else
+                    {
+                        lock (_LockObj)
                         {
                             dgQueue.SuspendLayout();
                             dgQueue.Rows.Clear();

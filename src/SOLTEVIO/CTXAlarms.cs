@@ -100,8 +100,8 @@ namespace HERO_CTX
                         case E_CTXAlarmStatus.Off:
                             break;
                     }
-                    OnAlarmsRecognized();
                 }
+                OnAlarmsRecognized();
             }
             catch
             {

@@ -1,6 +1,8 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using HERO_CTXManager;
 using HERO_Utilities.Statics;
@@ -8,7 +10,7 @@ using Xunit;
 
 namespace HERO_CTX.Tests
 {
-    // Jobs 1, 12, 13 and 15 through frmCTXManager as Program.Main starts it, with the PLC stand-in.
+    // Jobs 1, 3, 12, 13 and 15 through frmCTXManager as Program.Main starts it, with the PLC stand-in.
     public class ManagerWindowTests
     {
         [Fact]
@@ -53,11 +55,39 @@ namespace HERO_CTX.Tests
                     Assert.Equal(1, vGrid.Rows.Count);
                     Assert.Equal(E_CTXAlarmStatus.On, vForm.Drv.Alarms.AlarmStatus[0]);
 
+                    int vRecognized = 0;
+                    vForm.Drv.AlarmsRecognized += (s, e) => vRecognized++;
                     UtilTests.Field<Button>(vForm, "btnRecognizeAlarms").PerformClick();
                     Assert.Equal(E_CTXAlarmStatus.OnRecognized, vForm.Drv.Alarms.AlarmStatus[0]);
+                    Assert.Equal(1, vRecognized);
 
                     UtilTests.Field<Button>(vForm, "btnRestoreAlarms").PerformClick();
                     Assert.NotEqual(0, t.Get("W", 201) & (1 << (int)E_CTXCommandFlag.RestoreAlarms));
+                }
+                finally { vForm.Close(); vForm.Dispose(); }
+            }
+        }
+
+        [Fact]
+        public void AQueueReloadFromTheDriverThreadLeavesTheGridLockFreeWhileItWaitsForTheWindow()
+        {
+            using (PlcTestSupport t = new PlcTestSupport())
+            {
+                frmCTXManager vForm = new frmCTXManager(false, "");
+                vForm.Show();
+                try
+                {
+                    MethodInfo vLoadQueue = typeof(frmCTXManager).GetMethod("LoadQueue",
+                        BindingFlags.NonPublic | BindingFlags.Instance, null, new[] { typeof(bool) }, null);
+                    Thread vDriver = new Thread(() => vLoadQueue.Invoke(vForm, new object[] { true }));
+                    vDriver.Start();
+                    Thread.Sleep(300);                          // the window's thread is busy meanwhile
+                    object vLock = UtilTests.Field<object>(vForm, "_LockObj");
+                    bool vFree = Monitor.TryEnter(vLock);       // what a resize or Remove would wait for
+                    if (vFree) Monitor.Exit(vLock);
+                    UtilTests.Pump(3000, () => !vDriver.IsAlive);
+                    Assert.True(vFree);
+                    Assert.False(vDriver.IsAlive);
                 }
                 finally { vForm.Close(); vForm.Dispose(); }
             }
