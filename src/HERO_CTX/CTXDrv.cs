@@ -677,6 +677,7 @@ namespace HERO_CTX
             // Automatic and Manual both clear Pause and every manual command before setting
             // SelectionManAut, so switching between them drops any pending manual command.
             bool vRes = false;
+            E_CTXMode vPreviousMode = _Mode;
             try
             {
                 if (_Mode != E_CTXMode.Disconnected)
@@ -706,9 +707,8 @@ namespace HERO_CTX
                                 else vRes = false;
                                 break;
                             case E_CTXMode.Disconnected:
-                                // CloseConnection already sets _Mode to Disconnected. The
-                                // arguments built below therefore hold the same mode twice, and
-                                // ModeChanged is not raised for this change.
+                                // CloseConnection already sets _Mode to Disconnected, so the
+                                // arguments below take the mode being left from vPreviousMode.
                                 this.CloseConnection();
                                 vRes = true;
                                 break;
@@ -720,10 +720,9 @@ namespace HERO_CTX
 
                 if (vRes)
                 {
-                    // Built before _Mode is updated, so PreviousMode holds the mode being left.
-                    // For example, going from Automatic to Pause gives Mode Pause and PreviousMode
-                    // Automatic.
-                    CTXModeChangedEventArgs e = new CTXModeChangedEventArgs(pMode, _Mode);
+                    // PreviousMode holds the mode being left. For example, going from Automatic
+                    // to Pause gives Mode Pause and PreviousMode Automatic.
+                    CTXModeChangedEventArgs e = new CTXModeChangedEventArgs(pMode, vPreviousMode);
                     _Mode = pMode;
                     if (e.Mode != e.PreviousMode) this.OnModeChanged(e);
                 }
@@ -842,15 +841,15 @@ namespace HERO_CTX
 
         public virtual bool IsInAlarm(bool pRefreshStatus)
         {
-            // Returns true while Disconnected. Otherwise it returns IsInAlarm of the last status
-            // read, using the stored _Status for either value of pRefreshStatus.
+            // Returns true while Disconnected. Otherwise, with pRefreshStatus, it reads the status
+            // first and returns true when that read fails; then it returns IsInAlarm of _Status.
             try
             {
                 Boolean vRes = false;
                 if (_Mode != E_CTXMode.Disconnected)
                 {
                     Boolean wCanProceed = false;
-                    if (pRefreshStatus) wCanProceed = pRefreshStatus;
+                    if (pRefreshStatus) wCanProceed = this.RefreshStatus(false);
                     else wCanProceed = true;
                     if (wCanProceed) return _Status.IsInAlarm;
                     else vRes = true;

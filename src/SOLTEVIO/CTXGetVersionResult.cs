@@ -126,7 +126,8 @@ namespace HERO_CTX
         {
             try
             {
-                return GetVersionDouble(GetVersionString(pMSB, pLSB));
+                // The minor byte in thousandths, so that 1.10 comes after 1.9.
+                return pMSB + pLSB / 1000.0;
             }
             catch (Exception ex)
             {

@@ -51,11 +51,17 @@ namespace HERO_CTX.Tests
             using (PlcTestSupport t = new PlcTestSupport())
             {
                 CTXDrv drv = Connect(t);
+                t.Set("DM", 300, 0x010A);
+                t.Set("DM", 301, 0x0109);
+                Assert.True(drv.RefreshVersion());
+                Assert.Equal("1.10", drv.Version.MachineVersionString);
+                Assert.True(drv.Version.MachineVersion > drv.Version.FirmwareVersion); // 1.10 after 1.9
                 Assert.True(drv.StartAutomaticAgitation());
                 Assert.Equal(1 << 10, t.Get("W", 201));
                 Assert.True(drv.StartAutomaticWash());
                 Assert.Equal(1 << 11, t.Get("W", 201)); // the one-shot agitation bit is not sent again
                 t.Set("W", 206, 0x0004);
+                Assert.True(drv.IsInAlarm(true));                     // no polling: the status is read
                 Assert.False(drv.RestoreAlarms());
                 Assert.Equal(1 << 14, t.Get("W", 201));
                 Assert.True(drv.Status.GetAlarmFlag(E_CTXAlarmFlags.TimeOutHorizontalMovement));
