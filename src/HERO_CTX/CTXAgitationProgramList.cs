@@ -99,9 +99,11 @@ namespace HERO_CTX
                 {
                     XmlSerializer reader = new XmlSerializer(typeof(XmlContent));
 
-                    TextReader tr = new StreamReader(_XMLFullFileName);
-                    XmlContent vContent = (XmlContent)reader.Deserialize(tr);
-                    tr.Close();
+                    XmlContent vContent;
+                    using (TextReader tr = new StreamReader(_XMLFullFileName))
+                    {
+                        vContent = (XmlContent)reader.Deserialize(tr);
+                    }
 
                     this.Clear();
                     this.AddRange(vContent.Programs);
@@ -134,9 +136,10 @@ namespace HERO_CTX
                 vContent.OptionalDescriptions = _OptionalDescriptions;
 
                 XmlSerializer writer = new XmlSerializer(typeof(XmlContent));
-                TextWriter tw = new StreamWriter(_XMLFullFileName);
-                writer.Serialize(tw, vContent);
-                tw.Close();
+                using (TextWriter tw = new StreamWriter(_XMLFullFileName))
+                {
+                    writer.Serialize(tw, vContent);
+                }
 
                 bBack = true;
             }

@@ -543,10 +543,10 @@ namespace HERO_CTX
                                 }
 
                                 CTXGetEquipmentSettingsResult resEquipment = _Parent.BoardCmdDrv.GetEquipmentSettings();
-                                _WriteEquipmentSettingsArgs = new CTXWriteEquipmentSettingsArgs(resEquipment);
 
                                 if (resEquipment.eResult == E_MessageResult.Done)
                                 {
+                                    _WriteEquipmentSettingsArgs = new CTXWriteEquipmentSettingsArgs(resEquipment);
                                     bBack = true;
                                 }
                             }
@@ -646,10 +646,12 @@ namespace HERO_CTX
                 {
                     XmlSerializer reader = new XmlSerializer(typeof(CTXSettings));
 
-                    TextReader tr = new StreamReader(_XMLFullFileName);
-                    CTXSettings tmpCTXSettings = (CTXSettings)reader.Deserialize(tr);
+                    CTXSettings tmpCTXSettings;
+                    using (TextReader tr = new StreamReader(_XMLFullFileName))
+                    {
+                        tmpCTXSettings = (CTXSettings)reader.Deserialize(tr);
+                    }
 
-                    tr.Close();
                     bBack = CloneInfoFrom(tmpCTXSettings);
                     tmpCTXSettings = null;
                 }
@@ -680,10 +682,10 @@ namespace HERO_CTX
                         Directory.CreateDirectory(_XMLPath);
                     }
                     XmlSerializer reader = new XmlSerializer(typeof(CTXSettings));
-                    TextWriter tr = new StreamWriter(_XMLFullFileName);
-
-                    reader.Serialize(tr, this);
-                    tr.Close();
+                    using (TextWriter tr = new StreamWriter(_XMLFullFileName))
+                    {
+                        reader.Serialize(tr, this);
+                    }
 
                     bBack = true;
                 }

@@ -24,7 +24,7 @@ namespace HERO_CTX
         {
             get
             {
-                return RotationSpeed * 100 / 200;
+                return RotationSpeed * 100 / 200.0;
             }
             set
             {

@@ -895,7 +895,7 @@ namespace HERO_CTX
         {
            get
            {
-               return this.RotationLowSpeed * 100 / 200;
+               return this.RotationLowSpeed * 100 / 200.0;
            }
            set
            {
@@ -906,7 +906,7 @@ namespace HERO_CTX
         {
            get
            {
-               return this.RotationHighSpeed * 100 / 200;
+               return this.RotationHighSpeed * 100 / 200.0;
            }
            set
            {
