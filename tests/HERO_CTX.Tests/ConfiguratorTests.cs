@@ -53,6 +53,9 @@ namespace HERO_CTX.Tests
                 UtilTests.Field<UnitRichTextBox>(f, "utShaftUpPosition").Number = 432;
                 UtilTests.Field<CheckBox>(f, "checkWashManagementEnabled").Checked = true;
                 UtilTests.Field<TextBox>(f, "txtSBCDOpt1").Text = "Opt A";
+                UtilTests.Field<UnitRichTextBox>(f, "utSBCDOpt1").Number = 5;
+                UtilTests.Field<UnitRichTextBox>(f, "utSBCDOpt2").Number = 7;
+                UtilTests.Field<CheckBox>(f, "checkAutoWash").Checked = true;
                 Click(f, "btnSaveSettings");
                 Assert.Equal(432, t.Get("DM", 53));
                 f.Close();
@@ -68,14 +71,20 @@ namespace HERO_CTX.Tests
                 Assert.True(UtilTests.Field<CheckBox>(f, "checkWashManagementEnabled").Checked);
                 Assert.True(UtilTests.Field<UnitRichTextBox>(f, "utShaftWashPosition").Enabled);
                 Assert.Equal("Opt A", UtilTests.Field<TextBox>(f, "txtSBCDOpt1").Text);
+                Assert.Equal(5, UtilTests.Field<UnitRichTextBox>(f, "utSBCDOpt1").Number);
+                Assert.Equal(7, UtilTests.Field<UnitRichTextBox>(f, "utSBCDOpt2").Number);
+                Assert.True(UtilTests.Field<CheckBox>(f, "checkAutoWash").Checked);
 
                 // Upload reads the PLC's values; Download writes what was read.
                 t.Set("DM", 53, 321);
+                t.Set("DM", 59, 600);                               // wash inactivity, s
                 Click(f, "btnUploadSettings");
                 Assert.Equal(321, UtilTests.Field<UnitRichTextBox>(f, "utShaftUpPosition").Number);
                 t.Set("DM", 53, 0);
+                t.Set("DM", 59, 0);
                 Click(f, "btnDownloadSettings");
                 Assert.Equal(321, t.Get("DM", 53));
+                Assert.Equal(600, t.Get("DM", 59));
 
                 // Unsaved: closing asks; No keeps the form open on the Settings tab.
                 string vAsked = Answer(DialogResult.No, () => f.Close());
