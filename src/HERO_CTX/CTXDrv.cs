@@ -486,7 +486,7 @@ namespace HERO_CTX
             try
             {
                 CTXGetCommandsWordResult vRead = _Drv.GetCommands();
-                vRes = vRead.eResult == E_MessageResult.MessageResultOK;
+                vRes = vRead.eResult == E_MessageResult.OK;
                 if (vRes)
                 {
                     _Commands = new CTXWriteCommandsWordArgs(vRead);
@@ -653,7 +653,7 @@ namespace HERO_CTX
                 // Sends the whole _Commands word. Success is read from the eResult that the driver
                 // leaves on _Commands itself.
                 _Drv.WriteCommandsWord(_Commands);
-                vRes = _Commands.eResult == E_MessageResult.MessageResultOK;
+                vRes = _Commands.eResult == E_MessageResult.OK;
                 // Auto-reset flags are cleared whether or not the write succeeded. A one-shot
                 // request that failed is therefore not carried into the next write and must be set
                 // again.
@@ -745,7 +745,7 @@ namespace HERO_CTX
             try
             {
                 _Status = _Drv.GetStatus();
-                vRes = _Status.eResult == E_MessageResult.MessageResultOK;
+                vRes = _Status.eResult == E_MessageResult.OK;
                 this.RaiseCommunicationEvents(vRes);
             }
             catch { vRes = false; }
@@ -779,7 +779,7 @@ namespace HERO_CTX
             try
             {
                 _Version = _Drv.GetVersion();
-                vRes = _Version.eResult == E_MessageResult.MessageResultOK;
+                vRes = _Version.eResult == E_MessageResult.OK;
             }
             catch { vRes = false; }
             return vRes;
@@ -791,7 +791,7 @@ namespace HERO_CTX
             try
             {
                 _Timers = _Drv.GetTimers();
-                vRes = _Timers.eResult == E_MessageResult.MessageResultOK;
+                vRes = _Timers.eResult == E_MessageResult.OK;
             }
             catch { vRes = false; }
             return vRes;
@@ -828,7 +828,7 @@ namespace HERO_CTX
             try
             {
                 CTXGetCurrentCansToMixResult wRes = _Drv.GetCurrentCansToMix();
-                if (wRes.eResult == E_MessageResult.MessageResultOK) res = wRes.CansToMix;
+                if (wRes.eResult == E_MessageResult.OK) res = wRes.CansToMix;
             }
             catch { res = -1; }
             _CurrentCansToMix = res;
@@ -934,7 +934,7 @@ namespace HERO_CTX
             try
             {
                 OmronCmdResult vRes = _Drv.WriteCurrentFormula(pFormula);
-                this.RaiseCommunicationEvents(vRes.eResult == E_MessageResult.MessageResultOK);
+                this.RaiseCommunicationEvents(vRes.eResult == E_MessageResult.OK);
                 return vRes;
             }
             catch (Exception ex) { throw ex; }

@@ -45,7 +45,7 @@ namespace HERO_CTX
             try
             {
                 blnReturn = base.FromSendMessageResult(pReadAreaResult); //Eseguo il metodo della classe base per verificare errori di read
-                if (blnReturn && pReadAreaResult.eResult == E_MessageResult.Ok)
+                if (blnReturn && pReadAreaResult.eResult == E_MessageResult.OK)
                 {
                     base.FlagsWord = pReadAreaResult.WordList[0].NumericValue;
                     _AlarmFlagsWord = pReadAreaResult.WordList[1].NumericValue;

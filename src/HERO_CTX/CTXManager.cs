@@ -224,7 +224,7 @@ namespace HERO_CTX
                             = _Queue.CurrentQueueElement.CansToMix;
 
                         xOmronResult = _Drv.WriteCurrentFormula(xCurrentFormula);
-                        xResult = xOmronResult.eResult == HERO_VirtualDrv.E_MessageResult.Ok; 
+                        xResult = xOmronResult.eResult == HERO_VirtualDrv.E_MessageResult.OK; 
                         // Recorded for both outcomes, so a failed send leaves the job unsent. The
                         // next refresh or addition then retries it through
                         // IsReadyForNewCurrentFormula.

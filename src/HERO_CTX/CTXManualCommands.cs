@@ -353,7 +353,7 @@ namespace HERO_CTX
 						(
 							((VCmdResult)
 								_Parent.BoardCmdDrv.WriteManualCommandsSettings(_ManualCommandsSettings)
-							).eResult == E_MessageResult.NoErrors
+							).eResult == E_MessageResult.OK
 						);
 				}
 			}
@@ -372,7 +372,7 @@ namespace HERO_CTX
 				if (IsParentOk())
 				{
 					CTXGetManualCommandsSettingsResult myRes = _Parent.BoardCmdDrv.GetManualCommandsSettings();
-					if (((VCmdResult)myRes).eResult == E_MessageResult.NoErrors)
+					if (((VCmdResult)myRes).eResult == E_MessageResult.OK)
 					{
 						_ManualCommandsSettings = new CTXWriteManualCommandsSettingsArgs(myRes);
 						myRV = true;

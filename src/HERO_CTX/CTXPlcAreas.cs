@@ -9,7 +9,7 @@ namespace HERO_CTX
     {
         public override E_PLCAreaType PLCAreaType
         {
-            get { return E_PLCAreaType.DM; }
+            get { return E_PLCAreaType.DataMemory; }
         }
         public override int StartingAddress
         {
@@ -349,7 +349,7 @@ namespace HERO_CTX
 
         public override E_PLCAreaType PLCAreaType
         {
-            get { return E_PLCAreaType.DM; }
+            get { return E_PLCAreaType.DataMemory; }
         }
 
         public override int StartingAddress

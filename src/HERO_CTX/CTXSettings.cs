@@ -530,7 +530,7 @@ namespace HERO_CTX
                         if (!_Parent.DemoMode)
                         {
                             CTXGetSettingsResult res = _Parent.BoardCmdDrv.GetSettings();
-                            if (res.eResult == E_MessageResult.Done)
+                            if (res.eResult == E_MessageResult.OK)
                             {
                                 //Non voglio perdere l'intervallo di inattività se non è abilitato
                                 int oldInact = WashInactivityTimeSec;
@@ -544,7 +544,7 @@ namespace HERO_CTX
 
                                 CTXGetEquipmentSettingsResult resEquipment = _Parent.BoardCmdDrv.GetEquipmentSettings();
 
-                                if (resEquipment.eResult == E_MessageResult.Done)
+                                if (resEquipment.eResult == E_MessageResult.OK)
                                 {
                                     _WriteEquipmentSettingsArgs = new CTXWriteEquipmentSettingsArgs(resEquipment);
                                     bBack = true;
@@ -575,10 +575,10 @@ namespace HERO_CTX
                     if (_Parent.Mode != E_CTXMode.Disconnected)
                     {
                         OmronCmdResult res = _Parent.BoardCmdDrv.WriteSettings(_WriteSettingsArgs);
-                        if (res.eResult == E_MessageResult.Done)
+                        if (res.eResult == E_MessageResult.OK)
                         {
                             res = _Parent.BoardCmdDrv.WriteEquipmentSettings(_WriteEquipmentSettingsArgs);
-                            bBack = (res.eResult == E_MessageResult.Done);
+                            bBack = (res.eResult == E_MessageResult.OK);
                         }
                     }
                 }

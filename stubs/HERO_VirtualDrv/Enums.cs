@@ -4,7 +4,7 @@ namespace HERO_VirtualDrv
     public enum E_MessageResult
     {
         // OK is the default: CTXDrv reads a command's outcome from the written object, which demo mode leaves untouched.
-        OK = 0, Ok = OK, Done = OK, NoErrors = OK, MessageResultOK = OK,
+        OK = 0,
         NotConnected,
         NoAnswer,
         Nack,
@@ -12,7 +12,7 @@ namespace HERO_VirtualDrv
         Exception,
     }
 
-    public enum E_PLCAreaType { DataMemory, DM = DataMemory, WorkingArea, IR, HR }
+    public enum E_PLCAreaType { DataMemory, WorkingArea, IR, HR }
 
     public enum E_CommunicationMode { Serial, Socket }
 

@@ -21,7 +21,7 @@ namespace HERO_VirtualDrv
         {
             switch (pArea)
             {
-                case E_PLCAreaType.DM: return 0x82;
+                case E_PLCAreaType.DataMemory: return 0x82;
                 case E_PLCAreaType.IR: return 0xB0;
                 case E_PLCAreaType.WorkingArea: return 0xB1;
                 default: return 0xB2;
@@ -55,7 +55,7 @@ namespace HERO_VirtualDrv
 
         protected override bool ProbeSlave()
         {
-            return Exchange(ReadCommand(E_PLCAreaType.DM, 0, 1)).eResult == E_MessageResult.OK;
+            return Exchange(ReadCommand(E_PLCAreaType.DataMemory, 0, 1)).eResult == E_MessageResult.OK;
         }
 
         public OmronReadAreaResult ReadArea(OmronBaseReadableArea pArea)
