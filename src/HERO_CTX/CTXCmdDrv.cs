@@ -652,7 +652,7 @@ namespace HERO_CTX
             {
                 this._DemoMode = pDemoMode;
 
-                ((SerialMasterDrv)this._SPDrv).PortName = pPortName;
+                this._SPDrv.PortName = pPortName;
 
                 if (!this._DemoMode)
                 {
@@ -680,7 +680,7 @@ namespace HERO_CTX
             {
                 this._DemoMode = pDemoMode;
 
-                ((SerialMasterDrv)this._SPDrv).PortNumber = pPortNumber;
+                this._SPDrv.PortNumber = pPortNumber;
 
                 if (!this._DemoMode)
                 {
@@ -711,7 +711,7 @@ namespace HERO_CTX
                 this._DemoMode = pDemoMode;
                 if (!this._DemoMode)
                 {
-                    if (((SerialMasterDrv)this._SPDrv).OpenConnection())
+                    if (this._SPDrv.OpenConnection())
                     {
                         _Result = true;
                     }
@@ -742,7 +742,7 @@ namespace HERO_CTX
 
                 if (!this._DemoMode)
                 {
-                    ((SerialMasterDrv)this._SPDrv).PortNumber = 
+                    this._SPDrv.PortNumber = 
                         HERO_CTX.Properties.Settings.Default.DefaultComPort;
 
                     try
@@ -766,7 +766,7 @@ namespace HERO_CTX
 
                         if (_Result)
                         {
-                            HERO_CTX.Properties.Settings.Default.DefaultComPort = (this._SPDrv as SerialMasterDrv).PortNumber;
+                            HERO_CTX.Properties.Settings.Default.DefaultComPort = this._SPDrv.PortNumber;
                             HERO_CTX.Properties.Settings.Default.Save();
                         }
                     }
@@ -785,7 +785,7 @@ namespace HERO_CTX
         {
             try
             {
-                ((SerialMasterDrv)this._SPDrv).CloseConnection();
+                this._SPDrv.CloseConnection();
             }
             catch (Exception e)
             {
@@ -805,11 +805,11 @@ namespace HERO_CTX
         //-------------------------------------------------------------------
         protected virtual void InitializeClass()
         {
-            ((SerialMasterDrv)this._SPDrv).SP.BaudRate = 9600;
-            ((SerialMasterDrv)this._SPDrv).SP.RtsEnable = true;
-            ((SerialMasterDrv)this._SPDrv).AutoSetTimeInter(10, 1.5);
+            this._SPDrv.SP.BaudRate = 9600;
+            this._SPDrv.SP.RtsEnable = true;
+            this._SPDrv.AutoSetTimeInter(10, 1.5);
 
-            ((SerialMasterDrv)this._SPDrv).SlaveConnectionChanged += SPDrv_SlaveConnectionChanged;
+            this._SPDrv.SlaveConnectionChanged += SPDrv_SlaveConnectionChanged;
         }
         //-------------------------------------------------------------------
         public virtual event SlaveConnectionChangedEventHandler SlaveConnectionChanged;

@@ -351,7 +351,7 @@ namespace HERO_CTX
 				{
 					myRV = 
 						(
-							((VCmdResult)
+							(
 								_Parent.BoardCmdDrv.WriteManualCommandsSettings(_ManualCommandsSettings)
 							).eResult == E_MessageResult.OK
 						);
@@ -372,7 +372,7 @@ namespace HERO_CTX
 				if (IsParentOk())
 				{
 					CTXGetManualCommandsSettingsResult myRes = _Parent.BoardCmdDrv.GetManualCommandsSettings();
-					if (((VCmdResult)myRes).eResult == E_MessageResult.OK)
+					if (myRes.eResult == E_MessageResult.OK)
 					{
 						_ManualCommandsSettings = new CTXWriteManualCommandsSettingsArgs(myRes);
 						myRV = true;

@@ -56,7 +56,7 @@ namespace HERO_CTX
                 p.OscillationHighPosition = pMemoryWordList[i + 6].NumericValue;
                 p.OscillationUpWaitingTimeDS = (int)Conversion.HexBCDStringToUint(pMemoryWordList[i + 7].HexStringValue);
                 p.OscillationDownWaitingTimeDS = (int)Conversion.HexBCDStringToUint(pMemoryWordList[i + 8].HexStringValue);
-                p.OscillationSpeed = (int)pMemoryWordList[i + 9].NumericValue;
+                p.OscillationSpeed = pMemoryWordList[i + 9].NumericValue;
                 p.VibrationTimeLastCanDS = (int)Conversion.HexBCDStringToUint(pMemoryWordList[i + 10].HexStringValue);
                 return p;
             }
@@ -71,9 +71,9 @@ namespace HERO_CTX
             {
                 CTXCan c = new CTXCan();
                 int i = 0;
-                c.VibrationPosition = (int)pMemoryWordList[i + 12].NumericValue;
-                c.MaxHighPosition = (int)pMemoryWordList[i + 13].NumericValue;
-                c.CansToMix = (int)pMemoryWordList[i + 14].NumericValue;
+                c.VibrationPosition = pMemoryWordList[i + 12].NumericValue;
+                c.MaxHighPosition = pMemoryWordList[i + 13].NumericValue;
+                c.CansToMix = pMemoryWordList[i + 14].NumericValue;
                 return c;
             }
             catch (Exception Ex)
@@ -88,11 +88,11 @@ namespace HERO_CTX
             {
                 CTXProgramOptionalParameters o = new CTXProgramOptionalParameters();
                 int i = 0;
-                o.UINTOpt1 = (int)pMemoryWordList[i + 11].NumericValue;
+                o.UINTOpt1 = pMemoryWordList[i + 11].NumericValue;
                 o.BCDOpt1 = (int)Conversion.HexBCDStringToUint(pMemoryWordList[i + 16].HexStringValue);
                 o.BCDOpt2 = (int)Conversion.HexBCDStringToUint(pMemoryWordList[i + 17].HexStringValue);
-                o.UINTOpt2 = (int)pMemoryWordList[i + 18].NumericValue;
-                o.UINTOpt3 = (int)pMemoryWordList[i + 19].NumericValue;
+                o.UINTOpt2 = pMemoryWordList[i + 18].NumericValue;
+                o.UINTOpt3 = pMemoryWordList[i + 19].NumericValue;
                 return o;
             }
             catch (Exception Ex)
