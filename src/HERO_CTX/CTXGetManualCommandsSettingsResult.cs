@@ -24,11 +24,11 @@ namespace HERO_CTX
         {
             get
             {
-                return RotationSpeed * 100 / 200.0;
+                return RotationSpeed * 100.0 / CTXConstants.MaxSpeed;
             }
             set
             {
-                RotationSpeed = (int)Math.Round(value * 200 / 100, 0);
+                RotationSpeed = (int)Math.Round(value * CTXConstants.MaxSpeed / 100, 0);
             }
         }
 
@@ -42,11 +42,11 @@ namespace HERO_CTX
         {
             get
             {
-                return ShaftSpeed * 100 / 4;
+                return ShaftSpeed * 100 / CTXConstants.MaxShaftSpeed;
             }
             set
             {
-                ShaftSpeed = (int)Math.Round(value * 4 / 100, 0);
+                ShaftSpeed = (int)Math.Round(value * CTXConstants.MaxShaftSpeed / 100, 0);
             }
         }
 

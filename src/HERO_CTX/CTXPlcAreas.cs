@@ -613,7 +613,7 @@ namespace HERO_CTX
         {
             try
             {
-                this.FlagsWord &= 37887;
+                this.FlagsWord &= 0x93FF;
             }
             catch (Exception e)
             { throw e; }
@@ -895,22 +895,22 @@ namespace HERO_CTX
         {
            get
            {
-               return this.RotationLowSpeed * 100 / 200.0;
+               return this.RotationLowSpeed * 100.0 / CTXConstants.MaxSpeed;
            }
            set
            {
-               this.RotationLowSpeed =(int)Math.Round(value*200/100.0,0);
+               this.RotationLowSpeed =(int)Math.Round(value*CTXConstants.MaxSpeed/100.0,0);
            }
         }
         public double RotationHighSpeedPerc
         {
            get
            {
-               return this.RotationHighSpeed * 100 / 200.0;
+               return this.RotationHighSpeed * 100.0 / CTXConstants.MaxSpeed;
            }
            set
            {
-               this.RotationHighSpeed = (int)Math.Round(value * 200 / 100.0,0);
+               this.RotationHighSpeed = (int)Math.Round(value * CTXConstants.MaxSpeed / 100.0,0);
            }
         }
 
@@ -968,11 +968,11 @@ namespace HERO_CTX
         {
             get
             {
-                return this.OscillationSpeed * 100 / 4;
+                return this.OscillationSpeed * 100 / CTXConstants.MaxShaftSpeed;
             }
             set
             {
-                this.OscillationSpeed = (int)Math.Round(value * 4 / 100.0,0);
+                this.OscillationSpeed = (int)Math.Round(value * CTXConstants.MaxShaftSpeed / 100.0,0);
             }
         }
 

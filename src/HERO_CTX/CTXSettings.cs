@@ -62,9 +62,9 @@ namespace HERO_CTX
                 {
                     value = 0;
                 }
-                if (value > 200)
+                if (value > CTXConstants.MaxSpeed)
                 {
-                    value = 200;
+                    value = CTXConstants.MaxSpeed;
                 }
                 _WriteSettingsArgs.SpeedMin = value;
             }
@@ -74,11 +74,11 @@ namespace HERO_CTX
         {
             get
             {
-                return (double)SpeedMin * 100d / 200d;
+                return (double)SpeedMin * 100d / CTXConstants.MaxSpeed;
             }
             set
             {
-                SpeedMin = (int)Math.Round(value * 200d / 100d, 0);
+                SpeedMin = (int)Math.Round(value * CTXConstants.MaxSpeed / 100d, 0);
             }
         }
 
@@ -95,9 +95,9 @@ namespace HERO_CTX
                 {
                     value = 0;
                 }
-                if (value > 200)
+                if (value > CTXConstants.MaxSpeed)
                 {
-                    value = 200;
+                    value = CTXConstants.MaxSpeed;
                 }
                 _WriteSettingsArgs.SpeedMax = value;
             }
@@ -107,11 +107,11 @@ namespace HERO_CTX
         {
             get
             {
-                return (double)SpeedMax * 100d / 200d;
+                return (double)SpeedMax * 100d / CTXConstants.MaxSpeed;
             }
             set
             {
-                SpeedMax = (int)Math.Round(value * 200d / 100d, 0);
+                SpeedMax = (int)Math.Round(value * CTXConstants.MaxSpeed / 100d, 0);
             }
         }
 

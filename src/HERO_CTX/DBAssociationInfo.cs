@@ -96,7 +96,7 @@ namespace HERO_CTX
                     if (pFlags > 0)
                     {
                         _DbStructure.config.load();
-                        if ((pFlags & 0x01) != 0)
+                        if ((pFlags & (int)E_AssociationInfo.Cans) != 0)
                         {
                             _DbStructure.cans.loadCans();
                             for (int i = 0; i < _DbStructure.cans.Count; ++i)
@@ -105,7 +105,7 @@ namespace HERO_CTX
                             }
                         }
 
-                        if ((pFlags & 0x08) != 0)
+                        if ((pFlags & (int)E_AssociationInfo.Bases) != 0)
                         {
                             _DbStructure.bases.loadBases();
                             for (int i = 0; i < _DbStructure.bases.Count; ++i)
@@ -114,7 +114,7 @@ namespace HERO_CTX
                             }
                         }
 
-                        if (((pFlags & 0x02) != 0) || ((pFlags & 0x04) != 0) || ((pFlags & 0x10) != 0))
+                        if (((pFlags & (int)E_AssociationInfo.Selection1) != 0) || ((pFlags & (int)E_AssociationInfo.Selection2) != 0) || ((pFlags & (int)E_AssociationInfo.FormulaKey) != 0))
                         {
                             _DbStructure.firstLevels.load();
 
@@ -122,7 +122,7 @@ namespace HERO_CTX
                             {
                                 this.InsertOrdered(sel1, _DbStructure.firstLevels[i].description);
                             }
-                            if ((pFlags & 0x02) != 0)
+                            if ((pFlags & (int)E_AssociationInfo.Selection1) != 0)
                             {
                                 this.Selection1 = sel1;
                             }
@@ -138,7 +138,7 @@ namespace HERO_CTX
                                         this.InsertOrdered(sel2, inter.nextLevels[j].description);
                                     }
                                 }
-                                if ((pFlags & 0x04) != 0)
+                                if ((pFlags & (int)E_AssociationInfo.Selection2) != 0)
                                 {
                                     this.Selection2 = sel2;
                                 }
@@ -146,7 +146,7 @@ namespace HERO_CTX
 
                             if (_DbStructure.config.nSF == 3)
                             {
-                                if ((pFlags & 0x10) != 0)
+                                if ((pFlags & (int)E_AssociationInfo.FormulaKey) != 0)
                                 {
                                     for (int i = 0; i < _DbStructure.firstLevels.Count; ++i)
                                     {
@@ -167,7 +167,7 @@ namespace HERO_CTX
                             }
                             else
                             {
-                                if ((pFlags & 0x10) != 0)
+                                if ((pFlags & (int)E_AssociationInfo.FormulaKey) != 0)
                                 {
                                     for (int i = 0; i < _DbStructure.firstLevels.Count; ++i)
                                     {

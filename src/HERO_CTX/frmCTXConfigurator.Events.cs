@@ -481,7 +481,7 @@ namespace HERO_CTX
                 this.Cursor = Cursors.WaitCursor;
                 tabConfigurator.Enabled = false;
 
-                DBAssociationInfo _ass = new DBAssociationInfo(14);
+                DBAssociationInfo _ass = new DBAssociationInfo((int)(E_AssociationInfo.Selection1 | E_AssociationInfo.Selection2 | E_AssociationInfo.Bases));
 
                 cboASelection1.SuspendLayout();
                 cboASelection1.Items.Clear();

@@ -1651,7 +1651,7 @@ namespace HERO_CTXManager
             {
                 if (!IsNotReduced() || pForce)
                 {
-                    _Notify.ShowBalloonTip(3500, "CTX", pText, pIcon);
+                    _Notify.ShowBalloonTip(Utilities.BaloonTipTimeOut, "CTX", pText, pIcon);
                 }
             }
             catch (Exception ex)
