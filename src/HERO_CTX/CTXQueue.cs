@@ -4,10 +4,8 @@ using System.Xml.Serialization;
 using System.Threading;
 using System.IO;
 
-using SPAO = System.Runtime.CompilerServices.MethodImplAttribute;
-using MIO = System.Runtime.CompilerServices.MethodImplOptions;
+using System.Runtime.CompilerServices;
 
-using HU = HERO_Utilities;
 using HERO_Utilities;
 using Statics = HERO_Utilities.Statics;
 
@@ -200,7 +198,7 @@ namespace HERO_CTX
 
 		}
 
-		public CTXAgitationProgramList _ProgramList
+		public CTXAgitationProgramList ProgramList
 		{
 			get
 			{
@@ -264,14 +262,14 @@ namespace HERO_CTX
 				}
 				else
 				{
-					if (_ProgramList.ExcludedAssociationList.IsMatched(pNewElement.Formula))
+					if (ProgramList.ExcludedAssociationList.IsMatched(pNewElement.Formula))
 					{
 						myAdd = false;
 						OnElementExcluded(new CTXQueueElementExcludedEventArgs(pNewElement));
 					}
 					else
 					{
-						pNewElement.FindAgitationProgram(_ProgramList);
+						pNewElement.FindAgitationProgram(ProgramList);
 						myAdd = true;
 					}
 				}
@@ -357,7 +355,7 @@ namespace HERO_CTX
 			}
 		}
 
-		[SPAO(MIO.Synchronized)]
+		[MethodImpl(MethodImplOptions.Synchronized)]
 		private bool ManageINIFormulaFile(string pFileCompletePath)
 		{
 			_INIFileReading = pFileCompletePath;

@@ -681,10 +681,10 @@ namespace HERO_CTX
                     {
                         Directory.CreateDirectory(_XMLPath);
                     }
-                    XmlSerializer reader = new XmlSerializer(typeof(CTXSettings));
-                    using (TextWriter tr = new StreamWriter(_XMLFullFileName))
+                    XmlSerializer writer = new XmlSerializer(typeof(CTXSettings));
+                    using (TextWriter tw = new StreamWriter(_XMLFullFileName))
                     {
-                        reader.Serialize(tr, this);
+                        writer.Serialize(tw, this);
                     }
 
                     bBack = true;

@@ -270,7 +270,7 @@ namespace HERO_CTX
         /// <summary>
         /// Evento sul click sui menu di cambio lingua
         /// </summary>
-        private void frmCTXConfigurator_Click(object sender, EventArgs e)
+        private void mnuChangeLanguage_Click(object sender, EventArgs e)
         {
             try
             {

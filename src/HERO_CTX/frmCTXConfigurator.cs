@@ -182,7 +182,7 @@ namespace HERO_CTX
                     _MnuChangeLanguage.Add(new ToolStripMenuItem(vLanguages[vCount]));
                     _MnuChangeLanguage[vCount].Tag = "DoNotTranslate";
                     mnuLanguage.DropDown.Items.Add(_MnuChangeLanguage[vCount]);
-                    _MnuChangeLanguage[vCount].Click += new EventHandler(frmCTXConfigurator_Click);
+                    _MnuChangeLanguage[vCount].Click += new EventHandler(mnuChangeLanguage_Click);
                 }
 
                 //The translation class is static, so I have to translate here the list
@@ -647,12 +647,12 @@ namespace HERO_CTX
                         int vRowIndx = dgAssociationList.SelectedCells[0].RowIndex;
                         _PreviousAssociationIndex = vRowIndx;
 
-                        CTXProgramAssociation vProg = _Drv.ProgramList[_PreviousProgramIndex].AssociationList[vRowIndx];
+                        CTXProgramAssociation vAss = _Drv.ProgramList[_PreviousProgramIndex].AssociationList[vRowIndx];
 
-                        txtACode.Text = vProg.Code;
-                        cboABaseCode.Text = vProg.BaseCode;
-                        cboASelection1.Text = vProg.Selection1;
-                        cboASelection2.Text = vProg.Selection2;
+                        txtACode.Text = vAss.Code;
+                        cboABaseCode.Text = vAss.BaseCode;
+                        cboASelection1.Text = vAss.Selection1;
+                        cboASelection2.Text = vAss.Selection2;
 
                         grAssociation.Enabled = true;
                     }

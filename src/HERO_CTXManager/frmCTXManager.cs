@@ -2026,7 +2026,7 @@ namespace HERO_CTXManager
                 {
                     if (this.InvokeRequired)
                     {
-                        base.Invoke(_ShowProgramSelectionMethod, e);
+                        this.Invoke(_ShowProgramSelectionMethod, e);
                         _ShowProgramSelectionTerminated.WaitOne();
                     }
                     else
