@@ -42,7 +42,7 @@ namespace HERO_CTX.Tests
         }
 
         [Fact]
-        public void Job16_SettingsAreShownSavedWrittenUploadedDownloadedAndRestored()
+        public void SettingsAreShownSavedWrittenUploadedDownloadedAndRestored()
         {
             using (PlcTestSupport t = new PlcTestSupport())
             {
@@ -102,7 +102,7 @@ namespace HERO_CTX.Tests
         }
 
         [Fact]
-        public void Job17_ProgramWithAssociationFromTheDatabaseAndExclusionIsSavedAndRestored()
+        public void ProgramWithAssociationFromTheDatabaseAndExclusionIsSavedAndRestored()
         {
             using (PlcTestSupport t = new PlcTestSupport(false))
             {
@@ -155,7 +155,7 @@ namespace HERO_CTX.Tests
         }
 
         [Fact]
-        public void Job19_ConnectionSettingsMenuEditsAndSavesTheSettings()
+        public void ConnectionSettingsMenuEditsAndSavesTheSettings()
         {
             using (PlcTestSupport t = new PlcTestSupport())
             {

@@ -79,7 +79,7 @@ public class UtilTests : IDisposable
         "FORMULA|Interior|Matt|K2\nFORMULA|Interior|Gloss|K1\nFORMULA|Exterior|Matt|K3\n";
 
     [Fact]
-    public void Job1_StartShowsTheTaggedTextsInTheCurrentLanguage()
+    public void StartShowsTheTaggedTextsInTheCurrentLanguage()
     {
         CTXTranslations.SetCurrentCulture(1);
         frmCTXManager vForm = StartManager();
@@ -97,7 +97,7 @@ public class UtilTests : IDisposable
     }
 
     [Fact]
-    public void Job2_StatusShowsThePolledValuesInTheirUnits()
+    public void StatusShowsThePolledValuesInTheirUnits()
     {
         CTXPlcStandIn.PlcStandIn vPlc = new CTXPlcStandIn.PlcStandIn();
         vPlc.StartUdp(0);
@@ -127,7 +127,7 @@ public class UtilTests : IDisposable
     }
 
     [Fact]
-    public void Job10_NumberDialogIsBoundedByTheDispensedCansAndCancelKeepsTheValue()
+    public void NumberDialogIsBoundedByTheDispensedCansAndCancelKeepsTheValue()
     {
         frmCTXManager vForm = StartManager();
         try
@@ -172,7 +172,7 @@ public class UtilTests : IDisposable
     }
 
     [Fact]
-    public void Job3_CqiFileIsReadWithItsCTXSectionAndDeleted()
+    public void CqiFileIsReadWithItsCTXSectionAndDeleted()
     {
         CTXManager vDrv = new CTXManager();
         try
@@ -202,7 +202,7 @@ public class UtilTests : IDisposable
     }
 
     [Fact]
-    public void Job22_ListsFromTheDatabaseWithThreeAndTwoLevels()
+    public void ListsFromTheDatabaseWithThreeAndTwoLevels()
     {
         WriteDb(ThreeLevels);
         DBAssociationInfo vInfo = new DBAssociationInfo();
@@ -239,7 +239,7 @@ public class UtilTests : IDisposable
     }
 
     [Fact]
-    public void Job18_GetFromTintWiseFillsTheAssociationLists()
+    public void GetFromTintWiseFillsTheAssociationLists()
     {
         WriteDb(ThreeLevels);
         frmCTXConfigurator vForm = StartConfigurator(new CTXManager());
@@ -254,7 +254,7 @@ public class UtilTests : IDisposable
     }
 
     [Fact]
-    public void Job19_LanguageMenuSwitchesTheTexts()
+    public void LanguageMenuSwitchesTheTexts()
     {
         frmCTXConfigurator vForm = StartConfigurator(new CTXManager());
         try
@@ -275,7 +275,7 @@ public class UtilTests : IDisposable
     }
 
     [Fact]
-    public void Job2_ConfiguratorShowsAndReadsValuesInTheirUnits()
+    public void ConfiguratorShowsAndReadsValuesInTheirUnits()
     {
         frmCTXConfigurator vForm = StartConfigurator(new CTXManager());
         try
