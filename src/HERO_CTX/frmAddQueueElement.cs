@@ -135,7 +135,7 @@ namespace HERO_CTX
             this.lblBaseCode.Name = "lblBaseCode";
             this.lblBaseCode.Size = new System.Drawing.Size(120, 15);
             this.lblBaseCode.TabIndex = 4;
-            this.lblBaseCode.Tag = "Basecode";
+            this.lblBaseCode.Tag = "BaseCode";
             this.lblBaseCode.Text = "Base code";
             // 
             // txtBaseCode
@@ -152,7 +152,7 @@ namespace HERO_CTX
             this.lblCanCode.Name = "lblCanCode";
             this.lblCanCode.Size = new System.Drawing.Size(120, 15);
             this.lblCanCode.TabIndex = 6;
-            this.lblCanCode.Tag = "Cancode";
+            this.lblCanCode.Tag = "CanCode";
             this.lblCanCode.Text = "Can code";
             // 
             // txtCanCode

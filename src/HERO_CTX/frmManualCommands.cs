@@ -135,7 +135,7 @@ namespace HERO_CTX
             this.checkShaftAgitation.Name = "checkShaftAgitation";
             this.checkShaftAgitation.Size = new System.Drawing.Size(220, 22);
             this.checkShaftAgitation.TabIndex = 3;
-            this.checkShaftAgitation.Tag = "Shaftagitationposition";
+            this.checkShaftAgitation.Tag = "ShaftAgitationPosition";
             this.checkShaftAgitation.Text = "Shaft agitation position";
             this.checkShaftAgitation.UseVisualStyleBackColor = true;
             this.checkShaftAgitation.CheckedChanged += new System.EventHandler(this._checkCommand_CheckedChanged);
@@ -146,7 +146,7 @@ namespace HERO_CTX
             this.checkShaftWash.Name = "checkShaftWash";
             this.checkShaftWash.Size = new System.Drawing.Size(220, 22);
             this.checkShaftWash.TabIndex = 4;
-            this.checkShaftWash.Tag = "Shaftwashposition";
+            this.checkShaftWash.Tag = "ShaftWashPosition";
             this.checkShaftWash.Text = "Shaft wash position";
             this.checkShaftWash.UseVisualStyleBackColor = true;
             this.checkShaftWash.CheckedChanged += new System.EventHandler(this._checkCommand_CheckedChanged);

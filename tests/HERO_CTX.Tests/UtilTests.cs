@@ -96,6 +96,34 @@ public class UtilTests : IDisposable
         finally { vForm.Close(); }
     }
 
+    // Every Tag of the forms is a key of the table: a misspelt key leaves its text untranslated.
+    [Fact]
+    public void EveryTagOfTheFormsIsAKeyOfTheTranslationTable()
+    {
+        foreach (Form f in new Form[] { new frmCTXConfigurator(), new frmManualCommands(new CTXDrv()),
+                                        new frmAddQueueElement(null), new frmProgramSelection(null) })
+            using (f) AssertTagsAreKeys(f, f.Name);
+        frmCTXManager vManager = StartManager();
+        try { AssertTagsAreKeys(vManager, vManager.Name); }
+        finally { vManager.Close(); }
+    }
+
+    private static void AssertTagsAreKeys(Control pControl, string pForm)
+    {
+        System.Collections.Generic.IEnumerable<object> vTags = new[] { pControl.Tag };
+        if (pControl is ToolStrip) vTags = vTags.Concat(Tags(((ToolStrip)pControl).Items));
+        if (pControl.ContextMenuStrip != null) vTags = vTags.Concat(Tags(pControl.ContextMenuStrip.Items));
+        if (pControl is DataGridView) vTags = vTags.Concat(((DataGridView)pControl).Columns.Cast<DataGridViewColumn>().Select(c => c.Tag));
+        foreach (string vKey in vTags.OfType<string>().Where(k => k != "" && k != HERO_Translater.TranslaterDrv.DoNotTranslate))
+            Assert.True(CTXTranslations.GetString(vKey, "\0") != "\0", pForm + ": " + vKey);
+        foreach (Control vChild in pControl.Controls) AssertTagsAreKeys(vChild, pForm);
+    }
+
+    private static System.Collections.Generic.IEnumerable<object> Tags(ToolStripItemCollection pItems)
+    {
+        return pItems.Cast<ToolStripItem>().SelectMany(i => new[] { i.Tag }.Concat(i is ToolStripDropDownItem ? Tags(((ToolStripDropDownItem)i).DropDownItems) : new object[0]));
+    }
+
     [Fact]
     public void StatusShowsThePolledValuesInTheirUnits()
     {
